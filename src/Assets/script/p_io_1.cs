@@ -182,7 +182,7 @@ public class p_io_1 : MonoBehaviour
             VRM0.transform.localEulerAngles = new Vector3(Root_x_, 0, Root_z_);
             slider_x_.value = data._Root_x;
             slider_z_.value = data._Root_z;
-            dropdown_.value = data.dropdown_yubi;
+            dropdown_.value = (int)data.dropdown_yubi;
             slider_yubi_.value = data.slider_yubi;
             slider_hf_.value = data.slider_h_sel;
 
@@ -333,7 +333,7 @@ public class p_io_1 : MonoBehaviour
 
             slider_x_.value = data._Root_x;
             slider_z_.value = data._Root_z;
-            dropdown_.value = data.dropdown_yubi;
+            dropdown_.value = (int)data.dropdown_yubi;
             slider_yubi_.value = data.slider_yubi;
             slider_hf_.value = data.slider_h_sel;
 

@@ -260,7 +260,7 @@ public class p_test_1 : MonoBehaviour {
             _slider_x.value = data._Root_x;
             _slider_z.value = data._Root_z;
 
-            _dropdown.value = data.dropdown_yubi;
+            _dropdown.value = (int)data.dropdown_yubi;
             _slider_yubi.value = data.slider_yubi;
             _slider_hf.value = (int) data.slider_h_sel;
 

@@ -1,0 +1,33 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+//ファイルダイアログ（Windows Forms）。キャンセル時は空文字を返す
+public static class FileDialogForWindows
+{
+    //開く：extensions は "vrm" のような拡張子（ドットなし）
+    public static string FileDialog(string title, string[] extensions)
+    {
+        using (OpenFileDialog ofd = new OpenFileDialog())
+        {
+            ofd.Title = title;
+            ofd.Filter = string.Join(";", extensions.Select(e => "*." + e)) + "|" + string.Join(";", extensions.Select(e => "*." + e));
+            return ofd.ShowDialog() == DialogResult.OK ? ofd.FileName : "";
+        }
+    }
+
+    //保存：defaultPath は初期パス（フォルダとファイル名）
+    public static string SaveDialog(string title, string defaultPath)
+    {
+        using (SaveFileDialog sfd = new SaveFileDialog())
+        {
+            sfd.Title = title;
+            string ext = Path.GetExtension(defaultPath);
+            if (ext != "") sfd.Filter = ext.TrimStart('.') + "|*" + ext;
+            string dir = Path.GetDirectoryName(defaultPath);
+            if (Directory.Exists(dir)) sfd.InitialDirectory = Path.GetFullPath(dir);
+            sfd.FileName = Path.GetFileName(defaultPath);
+            return sfd.ShowDialog() == DialogResult.OK ? sfd.FileName : "";
+        }
+    }
+}
