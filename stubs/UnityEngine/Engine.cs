@@ -7,6 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -35,6 +36,18 @@ namespace UnityStandIn
         }
 
         internal static void Register(GameObject go) => objects.Add(go);
+
+        // ---- the player's input (read-only to scripts) ----
+        public static void Press(KeyCode k) => Input.Press(k);
+        public static void Release(KeyCode k) => Input.Release(k);
+        public static void SetMouse(Vector3 position, float axisX, float axisY)
+        {
+            Input.mousePosition = position;
+            Input.SetAxis("Mouse X", axisX);
+            Input.SetAxis("Mouse Y", axisY);
+        }
+        public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
+        public static string DataPath { get => Application.dataPath; set => Application.dataPath = value; }
 
         internal static void ComponentAdded(Component c)
         {
@@ -67,6 +80,7 @@ namespace UnityStandIn
         public static void Boot()
         {
             Booted = true;
+            SynchronizationContext.SetSynchronizationContext(new UnityContext());
             for (int i = 0; i < behaviours.Count; i++)
             {
                 var mb = behaviours[i];
@@ -145,6 +159,17 @@ namespace UnityStandIn
         {
             foreach (var mb in go.GetComponents<MonoBehaviour>())
                 if (mb.isActiveAndEnabled) Call(mb, message);
+        }
+
+        /// <summary>As Unity's: continuations run on the main thread, an async void's exception is logged.</summary>
+        sealed class UnityContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state) => Send(d, state);
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                try { d(state); }
+                catch (Exception e) { Errors.Add(e.ToString()); ErrorLog($"{e.GetType().Name} (async): {e.Message}"); }
+            }
         }
 
         // ---- coroutines ----
