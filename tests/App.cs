@@ -1,0 +1,52 @@
+// Drives the app as a user does: the player's scene and commands, and the real file dialogs
+// answered by a Windows Forms timer that types a path into the open dialog.
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Player;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class App
+{
+    public static void Start()
+    {
+        UnityStandIn.Engine.Errors.Clear();
+        Program.Start();
+    }
+
+    public static string Run(string command)
+    {
+        var output = Commands.Run(command);
+        Assert.DoesNotContain("error:", output);
+        return output;
+    }
+
+    public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    /// <summary>Runs the command while a timer answers the dialog it opens with this path (null: Cancel).</summary>
+    public static string Answering(string path, string command)
+    {
+        var timer = new Timer { Interval = 200 };
+        bool answered = false;
+        timer.Tick += (s, e) =>
+        {
+            var dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+            if (dialog == null) return;
+            timer.Stop();
+            answered = true;
+            var controls = All(dialog).ToList();
+            if (path == null) { controls.OfType<Button>().First(b => b.Text.Contains("Cancel")).PerformClick(); return; }
+            var box = controls.OfType<ComboBox>().First(c => c.Text == "" || c.DropDownStyle == ComboBoxStyle.DropDown && c.Items.Count == 0);
+            box.Text = path;
+            controls.OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Save")).PerformClick();
+        };
+        timer.Start();
+        try { return Run(command); }
+        finally { timer.Dispose(); Assert.True(answered, "no dialog was shown"); }
+    }
+
+    static System.Collections.Generic.IEnumerable<Control> All(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
+}

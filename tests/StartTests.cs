@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void Job1_StartsRunsFramesShowsFpsAndTurnsTheTextColour()
+    {
+        App.Start();
+        Assert.Empty(UnityStandIn.Engine.Errors.FindAll(e => !e.Contains("--")));
+        App.Run("frames 70");
+        Assert.Matches("Text text=\"\\d+ FPS\"", App.Run("show Text_fps"));
+        App.Run("key Q");
+        Assert.Equal(new Color(0, 0, 0, 1), App.Get<Text>("Text (3)").color);
+        App.Run("key Q");
+        Assert.Equal(Color.white, App.Get<Text>("Pose_Text").color);
+    }
+}
