@@ -35,6 +35,8 @@ namespace Player
         /// <summary>Builds the scene, runs every Awake and Start and the first frame.</summary>
         public static void Start()
         {
+            // Unity's own synchronization context stays the main thread's, even while a dialog is open
+            System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
             Engine.Reset();
             Scene.Build();
             Engine.Boot();
