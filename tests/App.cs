@@ -25,6 +25,7 @@ public static class App
     }
 
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+    public static GameObject Lookup(string name) => Commands.Lookup(name, false);
 
     /// <summary>Runs the command while a timer answers the dialog it opens with this path (null: Cancel).</summary>
     public static string Answering(string path, string command)

@@ -65,7 +65,7 @@ public class inport_vrm_2 : MonoBehaviour
             destroy1.name = "VRM-2";
         }
 
-        targetObj = GameObject.Find("VRM-2");
+        targetObj = destroy1;//破棄待ちの旧モデルではなく新モデル
         if ((bool)targetObj)
         {
             targetObj.transform.position = new Vector3(0, -1f, 0);
@@ -106,7 +106,7 @@ public class inport_vrm_2 : MonoBehaviour
             destroy1.name = "VRM-2";
         }
 
-        targetObj = GameObject.Find("VRM-2");
+        targetObj = destroy1;//破棄待ちの旧モデルではなく新モデル
         if ((bool)targetObj)
         {
             targetObj.transform.position = new Vector3(0, -1f, 0);

@@ -214,7 +214,6 @@ public class button_on : MonoBehaviour
             toggle_vrm = GameObject.Find("Toggle_vrm");
             _toggle_vrm = toggle_vrm.GetComponent<Toggle>();
             button_start = GameObject.Find("Button_start");
-            button_p_load_1 = GameObject.Find("Button_p_load_1");
             slider1 = GameObject.Find("Slider_s");
             _slider1 = slider1.GetComponent<Slider>();
             if (_VRM == null)
