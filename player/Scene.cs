@@ -106,7 +106,7 @@ namespace Player
             var go = Obj(name, parent, position, typeof(MeshRenderer));
             go.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
             go.GetComponent<MeshRenderer>().sharedMaterials = new[] { HandleMaterial(name, new Color(1, 0, 0, 0.4f)) };
-            if (drag != null) go.AddComponent(drag);
+            if (drag != null) Set(go.AddComponent(drag), "RotationSpeed", 10f);
             return go;
         }
         static GameObject Camera(string name)
@@ -245,8 +245,8 @@ namespace Player
             Button("Button_p_save_old", S<p_test>().Save);
             Button("Button_p_load_old", S<p_test>().Load);
             Button("Button_p2_save", S<p_io_1>().Save);
-            Button("Button_p2_load", S<p_io_1>().Load);
-            Button("Button_p_load_1", S<p_io_1>().Load_1);
+            Button("Button_p2_load", S<p_io_1>().Load_1);
+            Button("Button_p_load_1", S<p_io_1>().Load);
             Button("Button_p2_save_old", S<p_io>().Save_1);
             Button("Button_p2_load_old", S<p_io>().Load_1);
 

@@ -322,8 +322,8 @@ public class p_test : MonoBehaviour
 
             j_Bip_L_LowerArm.transform.localEulerAngles = data._L_LowerArm;
             j_Bip_R_LowerArm.transform.localEulerAngles = data._R_LowerArm;
-            j_Bip_L_Hand.transform.eulerAngles = data._L_Hand;
-            j_Bip_R_Hand.transform.eulerAngles = data._R_Hand;
+            j_Bip_L_Hand.transform.localEulerAngles = data._L_Hand;
+            j_Bip_R_Hand.transform.localEulerAngles = data._R_Hand;
             j_Bip_L_LowerLeg.transform.localEulerAngles = data._L_LowerLeg;
             j_Bip_R_LowerLeg.transform.localEulerAngles = data._R_LowerLeg;
             j_Bip_L_Foot.transform.localEulerAngles = data._L_Foot;

@@ -40,7 +40,8 @@ public static class App
             answered = true;
             var controls = All(dialog).ToList();
             if (path == null) { controls.OfType<Button>().First(b => b.Text.Contains("Cancel")).PerformClick(); return; }
-            var box = controls.OfType<ComboBox>().First(c => c.Text == "" || c.DropDownStyle == ComboBoxStyle.DropDown && c.Items.Count == 0);
+            var label = controls.OfType<Label>().First(l => l.Text == "File name:");
+            var box = controls.OfType<ComboBox>().First(c => c.Top == label.Top && c.DropDownStyle == ComboBoxStyle.DropDown);
             box.Text = path;
             controls.OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Save")).PerformClick();
         };

@@ -318,8 +318,7 @@ public class p_io : MonoBehaviour
         reader.Close();
 
         
-        VRM= GameObject.Find("VRM");
-        VRM.SetActive(false);
+        VRM0.SetActive(false);
         try{
             VRM0.transform.position = new Vector3(0, 0, 0);          
             j_Bip_L_LowerArm.transform.localEulerAngles = myObject._L_LowerArm;
@@ -393,7 +392,7 @@ public class p_io : MonoBehaviour
         }
         GC.Collect();
         Resources.UnloadUnusedAssets();
-        VRM.SetActive(true);
+        VRM0.SetActive(true);
     }
 
 }
