@@ -308,7 +308,7 @@ public class Vrma_load : MonoBehaviour
             {
                 return;
             }    
-            Vrm = _VRM_0.GetComponent<Vrm10Instance>();    
+            Vrm0 = _VRM_0.GetComponent<Vrm10Instance>();    
 
         }
 
@@ -324,23 +324,23 @@ public class Vrma_load : MonoBehaviour
                 return;
             }
 
-            Vrma = _VRMA_0.GetComponent<Vrm10AnimationInstance>();
+            Vrma0 = _VRMA_0.GetComponent<Vrm10AnimationInstance>();
 
-            animation = Vrma.GetComponent<Animation>();
+            animation0 = Vrma0.GetComponent<Animation>();
         }
 
 
 
-        if(Vrma != null)
+        if(Vrma0 != null)
         {
-            Vrma.Dispose();
+            Vrma0.Dispose();
 
-            Vrma = null;
+            Vrma0 = null;
         }
 
-        if(animation != null)
+        if(animation0 != null)
         {
-            Destroy(animation);
+            Destroy(animation0);
         }
 
         StartCoroutine(VRma_wait1());
@@ -357,14 +357,14 @@ public class Vrma_load : MonoBehaviour
 
         if(_VRM_0 == null)
         {
-            _VRM_0 = GameObject.Find("VRM");
+            _VRM_0 = GameObject.Find("VRM-0");
 
-            Vrm = _VRM_0.GetComponent<Vrm10Instance>();
+            Vrm0 = _VRM_0.GetComponent<Vrm10Instance>();
         }
 
-        Vrma = _VRM_0.GetComponent<Vrm10AnimationInstance>();
+        Vrma0 = _VRMA_0.GetComponent<Vrm10AnimationInstance>();
 
-        Vrm.Runtime.VrmAnimation = Vrma;
+        Vrm0.Runtime.VrmAnimation = Vrma0;
 
     }
 
@@ -381,7 +381,7 @@ public class Vrma_load : MonoBehaviour
                     return;
                 }
 
-            Vrm = _VRM_0.GetComponent<Vrm10Instance>();
+            Vrm0 = _VRM_0.GetComponent<Vrm10Instance>();
         }
 
         if(_VRMA_0 == null)
@@ -396,15 +396,15 @@ public class Vrma_load : MonoBehaviour
 
         Vrma0 = _VRMA_0.GetComponent<Vrm10AnimationInstance>();
 
-        Vrm.Runtime.VrmAnimation = Vrma0;
+        Vrm0.Runtime.VrmAnimation = Vrma0;
 
         if(Vrma0 != null)
         {
-            animation = Vrma0.GetComponent<Animation>();
+            animation0 = Vrma0.GetComponent<Animation>();
         }
 
 
-        if(animation != null)
+        if(animation0 != null)
         {
             if(!fg1)
             {
