@@ -137,7 +137,13 @@ namespace Player
         {
             var es = EventSystem.current;
             if (es != null) es.PointerOver = go;
-            try { action(); }
+            try
+            {
+                go.GetComponent<PointerDown>()?.onDown.Invoke();
+                action();
+            }
+            catch (CommandError) { throw; }
+            catch (Exception e) { Engine.Report("a handler of " + go.name, e); }   // Unity logs it and goes on
             finally { if (es != null) es.PointerOver = null; }
         }
 

@@ -21,6 +21,12 @@ namespace Player
         public UnityEvent onDown = new UnityEvent(), onUp = new UnityEvent();
     }
 
+    /// <summary>The scene's EventTrigger PointerDown on a control: runs before its value changes.</summary>
+    public class PointerDown : MonoBehaviour
+    {
+        public UnityEvent onDown = new UnityEvent();
+    }
+
     public static class Scene
     {
         static Transform canvas;
@@ -324,7 +330,9 @@ namespace Player
             Slider("Slider12", 0, 1, 0.86f, false, sh.SlideChange1);
             Slider("Slider13", 0, 1, 0.5f, false, sh.SlideChange_Emiss);
             Slider("Slider_face_meido", 0, 1, 1, false, sh.Face_meido);
-            Button("Button_Hair_meido", sh.Hair_meido);
+            Slider("Slider_hair_h", 0, 1, 1, false, sh.Hair_meido);
+            foreach (var n in new[] { "Slider10", "Slider11", "Slider12", "Slider13", "Slider_face_meido", "Slider_hair_h" })
+                GameObject.Find(n).AddComponent<PointerDown>().onDown.AddListener(sh.SlideChange_Start);
             var shadow = Slider("Slider_shadow", 0, 2, 1, true);
             shadow.onValueChanged.AddListener(_ => shadow.GetComponent<Shadow_type>().Shadow_t());
             Put<Shadow_type>(shadow.gameObject);

@@ -5,13 +5,15 @@ using System.Windows.Forms;
 //ファイルダイアログ（Windows Forms）。キャンセル時は空文字を返す
 public static class FileDialogForWindows
 {
-    //開く：extensions は "vrm" のような拡張子（ドットなし）
+    //開く：extensions は "vrm" または "*.png; *.jpg" のような拡張子
     public static string FileDialog(string title, string[] extensions)
     {
         using (OpenFileDialog ofd = new OpenFileDialog())
         {
             ofd.Title = title;
-            ofd.Filter = string.Join(";", extensions.Select(e => "*." + e)) + "|" + string.Join(";", extensions.Select(e => "*." + e));
+            string patterns = string.Join(";", extensions.SelectMany(e => e.Split(';')).Select(e => e.Trim())
+                                                         .Select(e => e.StartsWith("*") ? e : "*." + e));
+            ofd.Filter = patterns + "|" + patterns;
             return ofd.ShowDialog() == DialogResult.OK ? ofd.FileName : "";
         }
     }

@@ -19,16 +19,19 @@ public static class App
 
     public static string Run(string command)
     {
+        int errors = UnityStandIn.Engine.Errors.Count;
         var output = Commands.Run(command);
         Assert.DoesNotContain("error:", output);
+        Assert.True(errors == UnityStandIn.Engine.Errors.Count, "the app logged: " + string.Join("\n", UnityStandIn.Engine.Errors));
         return output;
     }
 
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
     public static GameObject Lookup(string name) => Commands.Lookup(name, false);
 
-    /// <summary>Runs the command while a timer answers the dialog it opens with this path (null: Cancel).</summary>
-    public static string Answering(string path, string command)
+    /// <summary>Runs the command while a timer answers the dialog it opens with this path (null: Cancel);
+    /// with appLogs, the app may log an error meanwhile.</summary>
+    public static string Answering(string path, string command, bool appLogs = false)
     {
         var timer = new Timer { Interval = 200 };
         bool answered = false;
@@ -46,7 +49,7 @@ public static class App
             controls.OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Save")).PerformClick();
         };
         timer.Start();
-        try { return Run(command); }
+        try { return appLogs ? Commands.Run(command) : Run(command); }
         finally { timer.Dispose(); Assert.True(answered, "no dialog was shown"); }
     }
 

@@ -65,17 +65,14 @@ public static class Models
     };
 
     /// <summary>A VRM 1.0 model: bones, Face/Body/Hair meshes, textures, meta, expressions, spring bones.</summary>
-    public static string Vrm(string name = "Test Girl", string file = null, string prefix = "F00")
+    public static string Vrm(string name = "Test Girl", string file = null, string prefix = "F00", string hair = "Hair")
     {
         var bin = new List<byte>();
         var views = new JArray();
         int View(byte[] data) { views.Add(new JObject { ["buffer"] = 0, ["byteOffset"] = bin.Count, ["byteLength"] = data.Length }); bin.AddRange(data); while (bin.Count % 4 != 0) bin.Add(0); return views.Count - 1; }
-        var images = new JArray
-        {
-            new JObject { ["name"] = "face_tex", ["mimeType"] = "image/png", ["bufferView"] = View(Png(250, 200, 180)) },
-            new JObject { ["name"] = "body_tex", ["mimeType"] = "image/png", ["bufferView"] = View(Png(20, 40, 200)) },
-        };
-        var textures = new JArray(new JObject { ["source"] = 0 }, new JObject { ["source"] = 1 });
+        // one texture a material, its colour telling which: red = 10 * material index
+        var images = new JArray(Enumerable.Range(0, 14).Select(i => new JObject { ["name"] = "tex" + i, ["mimeType"] = "image/png", ["bufferView"] = View(Png((byte)(10 * i), 100, 200)) }));
+        var textures = new JArray(Enumerable.Range(0, 14).Select(i => new JObject { ["source"] = i }));
         var faceMats = new[] { "Face_00_SKIN", "FaceMouth_00_FACE", "EyeIris_00_EYE", "EyeHighlight_00_EYE", "Face_00_SKIN2", "EyeWhite_00_EYE",
                                "FaceBrow_00_FACE", "FaceEyeline_00_FACE", "FaceEyelash_00_FACE" }.Select(m => $"{prefix}_000_00_{m}").ToList();
         var bodyMats = new[] { $"{prefix}_000_00_Body_00_SKIN", $"{prefix}_000_00_Tops_01_CLOTH", $"{prefix}_000_00_Shoes_01_CLOTH" };
@@ -84,7 +81,7 @@ public static class Models
         var materials = new JArray(allMats.Select((m, i) => new JObject
         {
             ["name"] = m,
-            ["pbrMetallicRoughness"] = new JObject { ["baseColorFactor"] = new JArray(1, 1, 1, 1), ["baseColorTexture"] = new JObject { ["index"] = i < faceMats.Count ? 0 : 1 } },
+            ["pbrMetallicRoughness"] = new JObject { ["baseColorFactor"] = new JArray(1, 1, 1, 1), ["baseColorTexture"] = new JObject { ["index"] = i } },
             ["extensions"] = new JObject
             {
                 ["VRMC_materials_mtoon"] = new JObject
@@ -112,7 +109,7 @@ public static class Models
             if (Places.TryGetValue(n, out var p)) node["translation"] = new JArray(-p[0], p[1], p[2]);
             nodes.Add(node);
         }
-        foreach (var (mesh, i) in new[] { ("Face", 0), ("Body", 1), ("Hair", 2) }) { index[mesh] = nodes.Count; nodes.Add(new JObject { ["name"] = mesh, ["mesh"] = i }); }
+        foreach (var (mesh, i) in new[] { ("Face", 0), ("Body", 1), ("Hair", 2) }) { index[mesh] = nodes.Count; nodes.Add(new JObject { ["name"] = mesh == "Hair" ? hair : mesh, ["mesh"] = i }); }
         foreach (var b in Bones)
         {
             var parts = b.Split(':');

@@ -39,7 +39,7 @@ public class MotionTests
         App.Start();
         var bad = Path.Combine(Models.Dir, "bad.vrm");
         File.WriteAllText(bad, "not a model");
-        App.Answering(bad, "click Button_start");
+        App.Answering(bad, "click Button_start", appLogs: true);
         Assert.Null(GameObject.Find("VRM"));
         Assert.Null(GameObject.Find("VRM1"));
         Assert.Contains(UnityStandIn.Engine.Errors, e => e.Contains("not a glTF binary"));

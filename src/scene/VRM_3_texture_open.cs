@@ -71,7 +71,7 @@ public class Vrm3_tex_open : MonoBehaviour
 
     public void Render_type()
     {
-        _body = GameObject.Find("VRM-2/Body");
+        GameObject _body = GameObject.Find("VRM-2/Body");//テクスチャ用の _body を書き換えない
     if (_body == null) { return; }
         _body_skinrenderer = _body.GetComponent<SkinnedMeshRenderer>();
 

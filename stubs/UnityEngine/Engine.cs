@@ -116,6 +116,8 @@ namespace UnityStandIn
             }
             Each("LateUpdate");
             FlushDestroy();
+            foreach (var cam in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Camera>()).ToList())
+                if (cam.enabled) cam.Render();
             Resume(c => c.waiting is WaitForEndOfFrame);
             FlushDestroy();
             Input.EndFrame();
@@ -139,9 +141,11 @@ namespace UnityStandIn
         /// <summary>Where an exception in a script goes; Unity logs it and carries on.</summary>
         public static Action<string> ErrorLog = s => Console.Error.WriteLine(s);
         public static readonly List<string> Errors = new List<string>();
-        public static void Report(MonoBehaviour mb, string where, Exception e)
+        public static void Report(MonoBehaviour mb, string where, Exception e) => Report($"{mb.GetType().Name}.{where}", e);
+        public static void Report(string where, Exception e)
         {
-            var text = $"{e.GetType().Name} in {mb.GetType().Name}.{where}: {e.Message}";
+            if (e is TargetInvocationException t && t.InnerException != null) e = t.InnerException;
+            var text = $"{e.GetType().Name} in {where}: {e.Message}";
             Errors.Add(text + "\n" + e.StackTrace);
             ErrorLog(text);
         }

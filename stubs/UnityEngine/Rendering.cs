@@ -252,12 +252,11 @@ namespace UnityEngine
             .Where(g => g.activeInHierarchy && g.tag == "MainCamera")
             .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
-        /// <summary>No renderer: the target is cleared to the background colour (or the sky's grey).</summary>
+        /// <summary>No renderer: the target is only cleared to the background colour.</summary>
         public void Render()
         {
             if (targetTexture == null) return;
-            var c = clearFlags == CameraClearFlags.Color ? backgroundColor : new Color(0.5f, 0.5f, 0.5f, 1f);
-            for (int i = 0; i < targetTexture.pixels.Length; i++) targetTexture.pixels[i] = c;
+            for (int i = 0; i < targetTexture.pixels.Length; i++) targetTexture.pixels[i] = backgroundColor;
         }
 
         public Vector3 WorldToScreenPoint(Vector3 p)

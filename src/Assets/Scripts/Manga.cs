@@ -366,7 +366,7 @@ public class Manga : MonoBehaviour
                             Texture tex4_2 = materials_face[0].GetTexture("_MainTex");
                             materials_face = _face_renderer.materials;
                             materials_face[0] = mang_plane_ravndom;
-                            materials_face[0].SetTexture("_MainTex", tex4_3);
+                            materials_face[0].SetTexture("_MainTex", tex4_2);
                             materials_face[0].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
                             _face_renderer.materials = materials_face;
 
@@ -871,7 +871,7 @@ public class Manga : MonoBehaviour
                             Texture tex4_2 = materials_face[0].GetTexture("_MainTex");
                             materials_face = _face_renderer.materials;
                             materials_face[0] = mang_plane_ravndom;
-                            materials_face[0].SetTexture("_MainTex", tex4_3);
+                            materials_face[0].SetTexture("_MainTex", tex4_2);
                             materials_face[0].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
                             _face_renderer.materials = materials_face;
 

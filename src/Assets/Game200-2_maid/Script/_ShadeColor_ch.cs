@@ -89,6 +89,8 @@ public class _ShadeColor_ch : MonoBehaviour
 
         slider_face = GameObject.Find("Slider_face_meido");
         _slider_face = slider_face.GetComponent<Slider>();
+        slider_hair_h = GameObject.Find("Slider_hair_h");
+        _slider_hair_h = slider_hair_h.GetComponent<Slider>();
 
         _Toggle_color = GameObject.Find("Toggle_color");
         _toggle_color = _Toggle_color.GetComponent<Toggle>();
