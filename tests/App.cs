@@ -26,6 +26,9 @@ public static class App
         return output;
     }
 
+    /// <summary>Equal as Unity compares vectors (within 1e-5).</summary>
+    public static void Near(Vector3 expected, Vector3 actual) => Assert.True(expected == actual, $"expected {expected}, got {actual}");
+
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
     public static GameObject Lookup(string name) => Commands.Lookup(name, false);
 

@@ -394,7 +394,7 @@ public class Slider_cam : MonoBehaviour
             sphere_H_R = GameObject.Find("Sphere_H_R");
         }
 
-        if (sphere_H_L_renderer == null && sphere_H_R_renderer == null)
+        if (material_sphere_H_L == null && material_sphere_H_R == null)
         {
             sphere_H_L = GameObject.Find("Sphere_H_L");
             sphere_H_R = GameObject.Find("Sphere_H_R");
@@ -483,7 +483,7 @@ public class Slider_cam : MonoBehaviour
             sphere_H_R_1 = GameObject.Find("Sphere_H_R-1");
         }
 
-        if (sphere_H_L_1_renderer == null && sphere_H_R_1_renderer == null)
+        if (material_sphere_H_L_1 == null && material_sphere_H_R_1 == null)
         {
             sphere_H_L_1 = GameObject.Find("Sphere_H_L-1");
             sphere_H_R_1 = GameObject.Find("Sphere_H_R-1");
