@@ -97,7 +97,6 @@ namespace Player
             var go = GameObject.Find(name);
             if (go == null)
             {
-                var parts = name.Split('/');
                 go = Engine.Objects.FirstOrDefault(o => Path(o).EndsWith("/" + name) || Path(o) == name);
                 if (go != null && mustBeActive) throw new CommandError($"'{name}' is not active");
             }

@@ -117,8 +117,6 @@ namespace UnityEngine
             Engine.Objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Engine.Objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
-        public void SendMessage(string method) => Engine.Send(this, method);
-
         internal override Object CloneObject() => throw new NotSupportedException("Instantiate of a GameObject is not needed by the app");
     }
 
@@ -137,7 +135,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive);
-        public void SendMessage(string method) => Engine.Send(owner, method);
     }
 
     public class Behaviour : Component
@@ -176,20 +173,7 @@ namespace UnityEngine
         Quaternion lr = Quaternion.identity;
 
         public Transform parent { get => parentValue; set => SetParent(value, true); }
-        public Transform root => parentValue == null ? this : parentValue.root;
-        public int childCount => children.Count(c => !c.destroyed);
-        public Transform GetChild(int index) => children.Where(c => !c.destroyed).ElementAt(index);
         public IEnumerator GetEnumerator() => children.Where(c => !c.destroyed).ToList().GetEnumerator();
-        public Transform Find(string path)
-        {
-            Transform t = this;
-            foreach (var part in path.Split('/'))
-            {
-                t = t.children.FirstOrDefault(c => !c.destroyed && c.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
@@ -198,7 +182,6 @@ namespace UnityEngine
             parentValue?.children.Remove(this);
             parentValue = p;
             p?.children.Add(this);
-            Engine.ParentChanged(gameObject);
             if (worldPositionStays)
             {
                 rotation = wr;
@@ -207,7 +190,6 @@ namespace UnityEngine
                 ls = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
             }
         }
-        public bool IsChildOf(Transform p) => this == p || (parentValue != null && parentValue.IsChildOf(p));
         static float Div(float a, float b) => Math.Abs(b) < 1E-12f ? a : a / b;
 
         public Vector3 localPosition { get => lp; set => lp = value; }
@@ -280,9 +262,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 
     public class YieldInstruction { }
     public sealed class WaitForEndOfFrame : YieldInstruction { }

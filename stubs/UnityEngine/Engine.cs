@@ -67,8 +67,6 @@ namespace UnityStandIn
             }
         }
 
-        internal static void ParentChanged(GameObject go) { }
-
         static void Awake(MonoBehaviour mb)
         {
             mb.awoken = true;

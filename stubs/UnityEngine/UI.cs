@@ -62,7 +62,6 @@ namespace UnityEngine.UI
     }
 
     public class Image : Graphic { }
-    public class RawImage : Graphic { public Texture texture { get; set; } }
 
     public class Selectable : MonoBehaviour
     {
@@ -114,7 +113,6 @@ namespace UnityEngine.UI
             public OptionData() { }
             public OptionData(string text) { this.text = text; }
             public string text { get; set; }
-            public Sprite image { get; set; }
         }
         int v;
         public DropdownEvent onValueChanged { get; } = new DropdownEvent();
@@ -153,11 +151,6 @@ namespace UnityEngine.UI
         public SubmitEvent onEndEdit { get; } = new SubmitEvent();
         public string text { get => t; set { value = value ?? ""; if (t == value) return; t = value; onValueChanged.Invoke(value); } }
     }
-}
-
-namespace UnityEngine
-{
-    public class Sprite : Object { }
 }
 
 namespace UnityEngine.EventSystems
