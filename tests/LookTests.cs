@@ -51,6 +51,10 @@ public class LookTests
         App.Answering(Models.Vrm(), "click Button_start");
         App.Answering(Models.Vrm("Two"), "click Button_start_1");
         App.Run("set Slider1 0.02");
+        App.Run("click Button_OutLineColor");                                   // outline colour: off, then back
+        Assert.Equal(new Color(0, 0, 0, 0), Materials("VRM-0/Body")[0].GetColor("_OutlineColor"));
+        App.Run("click Button_OutLineColor");
+        Assert.Equal(new Color(0.2f, 0.1f, 0.1f, 1), Materials("VRM/Face")[0].GetColor("_OutlineColor"));
         Assert.Equal(0.02f, Materials("VRM/Body")[0].GetFloat("_OutlineWidth"));
         Assert.Equal(0.02f, Materials("VRM-0/Face")[3].GetFloat("_OutlineWidth"));
         Assert.Contains("MTOON_OUTLINE_COLOR_MIXED", Materials("VRM/Body")[0].shaderKeywords);
@@ -64,7 +68,6 @@ public class LookTests
         Assert.Equal(0.01f, Materials("VRM/Hair")[0].GetFloat("_OutlineWidth"));
         App.Run("set Slider_hair -0.2");
         Assert.Equal(-0.2f, Materials("VRM-0/Hair")[1].GetFloat("_ShadingShiftFactor"));
-        App.Run("click Button_OutLineColor");
 
         App.Run("set Slider10 0.2");
         Assert.Equal(new Color(0.2f, 0.81f, 0.86f, 1), Materials("VRM/Body")[0].GetColor("_ShadeColor"));
