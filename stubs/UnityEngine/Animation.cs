@@ -21,7 +21,6 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
     }
     public class AnimationClip : Object { public float length { get; set; } = 1f; }
-    public class Avatar : Object { public bool isHuman => true; }
 
     public struct AnimatorStateInfo
     {
@@ -40,11 +39,9 @@ namespace UnityEngine
         AnimatorStateInfo state = new AnimatorStateInfo { nameHash = StringToHash("Idle") };
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public Avatar avatar { get; set; }
         public AnimatorUpdateMode updateMode { get; set; }
         public AnimatorCullingMode cullingMode { get; set; }
         public float speed { get; set; } = 1f;
-        public bool isHuman => boneMap.Count > 0;
         public Vector3 LookAtPosition { get; private set; }
         public (float weight, float body, float head, float eyes, float clamp) LookAtWeight { get; private set; }
 
@@ -62,8 +59,6 @@ namespace UnityEngine
         public void SetIKPositionWeight(AvatarIKGoal g, float w) { var v = Goal(g); v.Item3 = w; Goals[g] = v; }
         public void SetIKRotationWeight(AvatarIKGoal g, float w) { var v = Goal(g); v.Item4 = w; Goals[g] = v; }
         public Vector3 GetIKPosition(AvatarIKGoal g) => Goal(g).Item1;
-        public Quaternion GetIKRotation(AvatarIKGoal g) => Goal(g).Item2;
-        public float GetIKPositionWeight(AvatarIKGoal g) => Goal(g).Item3;
         public void SetIKHintPosition(AvatarIKHint h, Vector3 p) => Hints[h] = (p, Hints.TryGetValue(h, out var v) ? v.weight : 0f);
         public void SetIKHintPositionWeight(AvatarIKHint h, float w) => Hints[h] = (Hints.TryGetValue(h, out var v) ? v.position : Vector3.zero, w);
         public void SetLookAtPosition(Vector3 p) => LookAtPosition = p;
@@ -78,7 +73,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public float time { get; set; }
         public bool Play() { isPlaying = clip != null; return isPlaying; }
-        public void Stop() { isPlaying = false; time = 0; }
         public void Rewind() => time = 0;
     }
 

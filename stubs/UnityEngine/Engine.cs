@@ -46,8 +46,6 @@ namespace UnityStandIn
             Input.SetAxis("Mouse X", axisX);
             Input.SetAxis("Mouse Y", axisY);
         }
-        public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
-        public static string DataPath { get => Application.dataPath; set => Application.dataPath = value; }
 
         internal static void ComponentAdded(Component c)
         {

@@ -27,7 +27,6 @@ namespace UnityEngine
         internal Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         internal HashSet<string> keywords = new HashSet<string>();
         public Shader shader { get; set; }
-        public int renderQueue { get; set; } = -1;
 
         public Material(Shader shader) { this.shader = shader ?? throw new ArgumentNullException(nameof(shader)); name = ""; }
         public Material(Material source)
@@ -39,7 +38,6 @@ namespace UnityEngine
         void CopyFrom(Material s)
         {
             shader = s.shader;
-            renderQueue = s.renderQueue;
             floats = new Dictionary<string, float>(s.floats);
             colors = new Dictionary<string, Color>(s.colors);
             textures = new Dictionary<string, Texture>(s.textures);
@@ -48,19 +46,14 @@ namespace UnityEngine
         internal override Object CloneObject() => new Material(this);
 
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
         public void SetFloat(string n, float v) => floats[n] = v;
         public float GetFloat(string n) => floats.TryGetValue(n, out var v) ? v : 0f;
-        public void SetInt(string n, int v) => floats[n] = v;
-        public int GetInt(string n) => (int)GetFloat(n);
         public void SetColor(string n, Color v) => colors[n] = v;
         public Color GetColor(string n) => colors.TryGetValue(n, out var v) ? v : new Color(0, 0, 0, 0);
         public void SetTexture(string n, Texture v) => textures[n] = v;
         public Texture GetTexture(string n) => textures.TryGetValue(n, out var v) ? v : null;
-        public bool HasProperty(string n) => floats.ContainsKey(n) || colors.ContainsKey(n) || textures.ContainsKey(n);
         public void EnableKeyword(string k) => keywords.Add(k);
         public void DisableKeyword(string k) => keywords.Remove(k);
-        public bool IsKeywordEnabled(string k) => keywords.Contains(k);
         public string[] shaderKeywords => keywords.ToArray();
         public IEnumerable<KeyValuePair<string, float>> Floats => floats;
         public IEnumerable<KeyValuePair<string, Color>> Colors => colors;
@@ -112,8 +105,6 @@ namespace UnityEngine
     {
         public readonly List<string> blendShapeNames = new List<string>();
         public int blendShapeCount => blendShapeNames.Count;
-        public string GetBlendShapeName(int i) => blendShapeNames[i];
-        public int GetBlendShapeIndex(string n) => blendShapeNames.IndexOf(n);
     }
 
     public class SkinnedMeshRenderer : Renderer

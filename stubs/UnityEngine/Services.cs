@@ -70,18 +70,15 @@ namespace UnityEngine
     {
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledDeltaTime => deltaTime;
-        public static int frameCount { get; private set; }
-        internal static void Advance(float dt) { deltaTime = dt; time += dt; frameCount++; }
-        internal static void Reset() { deltaTime = 0; time = 0; frameCount = 0; }
+        internal static void Advance(float dt) { deltaTime = dt; time += dt; }
+        internal static void Reset() { deltaTime = 0; time = 0; }
     }
 
     public static class Screen
     {
         public static int width { get; internal set; } = 1280;
         public static int height { get; internal set; } = 720;
-        public static bool fullScreen { get; private set; }
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+        public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
     }
 
     public static class Application
@@ -160,6 +157,5 @@ namespace UnityEngine
         public static string ToJson(object obj) => ToJson(obj, false);
         public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonConvert.SerializeObject(obj, Settings(prettyPrint));
         public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json, Settings(false));
-        public static void FromJsonOverwrite(string json, object target) => JsonConvert.PopulateObject(json, target, Settings(false));
     }
 }

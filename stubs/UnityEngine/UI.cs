@@ -80,19 +80,17 @@ namespace UnityEngine.UI
         float v, min, max = 1f;
         bool whole;
         public SliderEvent onValueChanged { get; } = new SliderEvent();
-        public float minValue { get => min; set { min = value; Set(v, true); } }
-        public float maxValue { get => max; set { max = value; Set(v, true); } }
-        public bool wholeNumbers { get => whole; set { whole = value; Set(v, true); } }
-        public float value { get => whole ? Mathf.Round(v) : v; set => Set(value, true); }
-        public float normalizedValue => Mathf.Approximately(min, max) ? 0 : (value - min) / (max - min);
-        public void SetValueWithoutNotify(float input) => Set(input, false);
-        void Set(float input, bool notify)
+        public float minValue { get => min; set { min = value; Set(v); } }
+        public float maxValue { get => max; set { max = value; Set(v); } }
+        public bool wholeNumbers { get => whole; set { whole = value; Set(v); } }
+        public float value { get => whole ? Mathf.Round(v) : v; set => Set(value); }
+        void Set(float input)
         {
             float n = Mathf.Clamp(input, Math.Min(min, max), Math.Max(min, max));
             if (whole) n = Mathf.Round(n);
             if (v == n) return;
             v = n;
-            if (notify) onValueChanged.Invoke(n);
+            onValueChanged.Invoke(n);
         }
     }
 
@@ -102,7 +100,6 @@ namespace UnityEngine.UI
         bool on;
         public ToggleEvent onValueChanged { get; } = new ToggleEvent();
         public bool isOn { get => on; set { if (on == value) return; on = value; onValueChanged.Invoke(value); } }
-        public void SetIsOnWithoutNotify(bool value) => on = value;
     }
 
     public class Dropdown : Selectable
@@ -130,7 +127,6 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(n);
             }
         }
-        public void SetValueWithoutNotify(int input) => v = options.Count == 0 ? 0 : Mathf.Clamp(input, 0, options.Count - 1);
         public void ClearOptions() { options.Clear(); v = 0; RefreshShownValue(); }
         public void AddOptions(List<string> texts) { options.AddRange(texts.Select(t => new OptionData(t))); RefreshShownValue(); }
         public void AddOptions(List<OptionData> list) { options.AddRange(list); RefreshShownValue(); }
@@ -166,7 +162,6 @@ namespace UnityEngine.EventSystems
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
         public GameObject pointerDrag { get; set; }
     }
 
