@@ -201,8 +201,8 @@ namespace Player
             for (int i = 0; i < 5; i++) Set(ui, "Panel" + (i + 1), panels[i]);
             Set(S<p_io_1>(), "Panel1", panels[0]);
 
-            Button("Button_start", iv.onFileOpen, S<p_test>().Start, S<p_test_1>().Start);
-            Button("Button_start_1", S<inport_vrm_1>().onFileOpen, S<p_io>().Start, S<p_io_1>().Start);
+            Button("Button_start", iv.onFileOpen);
+            Button("Button_start_1", S<inport_vrm_1>().onFileOpen);
             Button("Button_vrm3_open", S<inport_vrm_2>().onFileOpen_2);
             Button("Button_tenkyu", S<inport_vrm_2>().onFileOpen_3);
             Button("Button_vrm3_in", S<Vrm3_tex_open>().V3_Tex_FileOpen);
@@ -230,13 +230,13 @@ namespace Player
             Slider("Slider_Root_z_1", -180, 180, 0, false, S<Anim_Root_1>().animZ, S<Vrm_move>().Sphere_rot);
             Slider("Slider_head", 0, 1, 0); Slider("Slider_body", 0, 1, 0);
             Slider("Slider_head_1", 0, 1, 0); Slider("Slider_body_1", 0, 1, 0);
-            Slider("Slider_hf", 0, 1, 1); Slider("Slider_hf_1", 0, 1, 1);
+            Slider("Slider_hf", 0, 1, 1, true); Slider("Slider_hf_1", 0, 1, 1, true);
             Slider("Slider_lookat", 0, 2, 0, true, S<look_at_>().look_at_sw);
             var hands = Enumerable.Range(0, 18).Select(i => "hand " + i).ToArray();
             Dropdown("Dropdown_h_ani", hands, S<Anim>().anim);
             Dropdown("Dropdown_h_ani_1", hands, S<anim_1>().anim);
-            Slider("Slider_yubi", 0, 1, 0, true, S<Anim>().anim);
-            Slider("Slider_yubi_1", 0, 1, 0, true, S<anim_1>().anim);
+            Slider("Slider_yubi", 0, 2, 0, true, S<Anim>().anim);
+            Slider("Slider_yubi_1", 0, 2, 0, true, S<anim_1>().anim);
             Toggle("Toggle_m1", false); Toggle("Toggle_m2", false);
             Toggle("Toggle_ro_1", false); Toggle("Toggle_ro_2", false);
             Button("Button_Hf_off", () => GameObject.Find("Sphere_H_L").GetComponent<Drag_obj>().Hf_off());
@@ -246,15 +246,16 @@ namespace Player
             Button("Button_IK_Reset_1", S<Ik_Reset_1>().IK_Reset);
             Button("Button_XZ_Reset1", S<Ik_Reset_1>().XZ_Reset1);
             Button("Button_Poze", S<Poze_copy>().Poze);
-            Button("Button_p_save", S<p_test_1>().Save);
-            Button("Button_p_load", S<p_test_1>().Load);
-            Button("Button_p_save_old", S<p_test>().Save);
-            Button("Button_p_load_old", S<p_test>().Load);
-            Button("Button_p2_save", S<p_io_1>().Save);
-            Button("Button_p2_load", S<p_io_1>().Load_1);
-            Button("Button_p_load_1", S<p_io_1>().Load);
-            Button("Button_p2_save_old", S<p_io>().Save_1);
-            Button("Button_p2_load_old", S<p_io>().Load_1);
+            // each pose file button first finds the model loaded last (its script's public Start)
+            Button("Button_p_save", S<p_test_1>().Start, S<p_test_1>().Save);
+            Button("Button_p_load", S<p_test_1>().Start, S<p_test_1>().Load);
+            Button("Button_p_save_old", S<p_test>().Start, S<p_test>().Save);
+            Button("Button_p_load_old", S<p_test>().Start, S<p_test>().Load);
+            Button("Button_p2_save", S<p_io_1>().Start, S<p_io_1>().Save);
+            Button("Button_p2_load", S<p_io_1>().Start, S<p_io_1>().Load_1);
+            Button("Button_p_load_1", S<p_io_1>().Start, S<p_io_1>().Load);
+            Button("Button_p2_save_old", S<p_io>().Start, S<p_io>().Save_1);
+            Button("Button_p2_load_old", S<p_io>().Start, S<p_io>().Load_1);
 
             // motion, expressions, spring bones
             Button("Button_Vrma_open", S<Vrma_load>().onFileOpen);
@@ -318,7 +319,7 @@ namespace Player
             Slider("Slider2", 0, 1, 0.5f, false, ol.SlideChange1);
             Slider("Slider5", -1, 1, 0.3f, false, ol.SlideChange2);
             Slider("Slider_ss_f", -1, 1, 0.3f, false, ol.SlideChange3);
-            Button("Button_OutLineColor", ol.OutLineColor);
+            Button("Button_OutLineColor", ol.SlideChange_Start, ol.OutLineColor);
             Slider("Slider3", 0.001f, 0.1f, 0.001f, false, olh.SlideChange_h_Start);
             Slider("Slider4", 0, 1, 0.5f, false, olh.SlideChange_h_toon_Start);
             Slider("Slider_hair", -1, 1, 0.3f, false, olh.SlideChange_h2);

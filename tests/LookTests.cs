@@ -50,6 +50,8 @@ public class LookTests
         App.Start();
         App.Answering(Models.Vrm(), "click Button_start");
         App.Answering(Models.Vrm("Two"), "click Button_start_1");
+        App.Run("click Button_OutLineColor");                                   // pressed first: at the thinnest outline only its keywords go
+        Assert.DoesNotContain("MTOON_OUTLINE_WIDTH_WORLD", Materials("VRM/Body")[0].shaderKeywords);
         App.Run("set Slider1 0.02");
         App.Run("click Button_OutLineColor");                                   // outline colour: off, then back
         Assert.Equal(new Color(0, 0, 0, 0), Materials("VRM-0/Body")[0].GetColor("_OutlineColor"));

@@ -45,6 +45,8 @@ public class PoseTests
         App.Run("set Dropdown_h_ani 2");
         App.Run("set Slider_yubi 1");
         Assert.Equal(1f / 17f, Animator().GetCurrentAnimatorStateInfo(0).normalizedTime, 5);
+        App.Run("set Slider_yubi 2");
+        Assert.Equal(4f / 17f, Animator().GetCurrentAnimatorStateInfo(0).normalizedTime, 5);
     }
 
     [Fact]
@@ -115,13 +117,18 @@ public class PoseTests
         var file = Path.Combine(Models.Dir, "pose1.json");
         App.Run("mouse Sphere_H_L 40 40");
         App.Run("set Slider_Root_x 20");
+        App.Run("set Slider_yubi 2");
         var hand = At("Sphere_H_L");
         App.Answering(file, "click Button_p_save");
         Assert.Contains("\"_L_Hand\":{\"x\":", File.ReadAllText(file));
         App.Run("click Button_IK_Reset");
+        App.Run("set Slider_yubi 0");
+        App.Answering(Models.Vrm(), "click Button_start");             // pose files act on the model opened last
         App.Answering(file, "click Button_p_load");
         Assert.Equal(hand, At("Sphere_H_L"));
         Assert.Equal(20f, App.Get<Slider>("Slider_Root_x").value);
+        Assert.Equal(20f, GameObject.Find("VRM").transform.eulerAngles.x, 3);
+        Assert.Equal(2f, App.Get<Slider>("Slider_yubi").value);
         Assert.Equal("VRM1ポーズ読込完了", App.Get<Text>("Mode_Text").text);
 
         // the first format keeps the bones' angles: a hand comes back as it was saved
@@ -144,6 +151,7 @@ public class PoseTests
         App.Answering(file, "click Button_p2_load_old");
         Assert.Equal("VRM2ポーズ読込完了", App.Get<Text>("Mode_Text").text);
         Assert.NotNull(GameObject.Find("VRM-0"));
+        App.Answering(Models.Vrm("Two"), "click Button_start_1");
         var file2 = Path.Combine(Models.Dir, "pose2new.json");
         App.Run("mouse Sphere_H_L-1 30 0");
         var hand = At("Sphere_H_L-1");
