@@ -61,9 +61,12 @@ namespace Player
                     case "set": SetValue(Need(words, 1), Need(words, 2)); break;
                     case "key": Keys(Need(words, 1), words.Count > 2 ? int.Parse(words[2]) : 1); break;
                     case "mouse": Mouse(Need(words, 1), F(Need(words, 2)), F(Need(words, 3)), words.Count > 4 ? int.Parse(words[4]) : 0); break;
+                    case "wheel": Engine.SetAxis("Mouse ScrollWheel", F(Need(words, 1))); Engine.Frame(); break;
+                    case "hold": Engine.Press(Key(Need(words, 1))); Engine.Frame(); break;
+                    case "release": Engine.Release(Key(Need(words, 1))); Engine.Frame(); break;
                     case "frames": for (int i = int.Parse(Need(words, 1)); i > 0; i--) Engine.Frame(); break;
                     case "show": return Show(Lookup(Need(words, 1), false));
-                    default: return $"error: unknown command '{words[0]}' (click, set, key, mouse, frames, show, quit)";
+                    default: return $"error: unknown command '{words[0]}' (click, set, key, mouse, wheel, hold, release, frames, show, quit)";
                 }
             }
             catch (CommandError e) { return "error: " + e.Message; }
@@ -148,12 +151,14 @@ namespace Player
 
         static void Keys(string keys, int frames)
         {
-            var codes = keys.Split('+').Select(k => Enum.TryParse(k, true, out KeyCode c) ? c : throw new CommandError($"unknown key '{k}'")).ToList();
+            var codes = keys.Split('+').Select(Key).ToList();
             foreach (var c in codes) Engine.Press(c);
             for (int i = 0; i < Math.Max(1, frames); i++) Engine.Frame();
             foreach (var c in codes) Engine.Release(c);
             Engine.Frame();
         }
+
+        static KeyCode Key(string k) => Enum.TryParse(k, true, out KeyCode c) ? c : throw new CommandError($"unknown key '{k}'");
 
         /// <summary>Press on the object, drag dx,dy pixels over DragFrames frames, release.</summary>
         static void Mouse(string name, float dx, float dy, int button)
@@ -185,6 +190,7 @@ namespace Player
             var camera = Camera.main ?? throw new CommandError("no main camera");
             var start = camera.WorldToScreenPoint(go.transform.position);
             Engine.SetMouse(new Vector3(start.x, start.y, 0), 0, 0);
+            Engine.Frame();                                             // the pointer is on the object before the press
             Engine.Press(key);
             Engine.Send(go, "OnMouseDown");
             Engine.Frame();
@@ -248,6 +254,7 @@ namespace Player
                 case UnityEngine.Animations.AimConstraint ac: return $"AimConstraint active={ac.constraintActive} sources={ac.sourceCount}";
                 case UnityStandardAssets.ImageEffects.ColorCorrectionCurves cc: return $"ColorCorrectionCurves enabled={cc.enabled} saturation={cc.saturation:0.###}";
                 case Behaviour b when b.GetType().Namespace == "UnityStandardAssets.ImageEffects": return $"{b.GetType().Name} enabled={b.enabled}";
+                case Skybox_sel _: return "skybox " + Material(RenderSettings.skybox);
                 case MonoBehaviour m: return m.GetType().Name + (m.enabled ? "" : " (disabled)");
                 default: return null;
             }

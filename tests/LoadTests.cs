@@ -79,6 +79,10 @@ public class ModelTests
         Assert.Null(GameObject.Find("Canvas"));
         App.Run("key F10");
         Assert.NotNull(GameObject.Find("Canvas"));
+        App.Run("hold Mouse0");                                  // the right button released while the left is held
+        App.Run("mouse Sphere 0 0 1");
+        Assert.Null(GameObject.Find("Canvas"));
+        App.Run("release Mouse0");
     }
 
     [Fact]

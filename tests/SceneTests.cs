@@ -104,6 +104,11 @@ public class SceneTests
         Assert.Equal(-0.5f, T("Main Camera").position.y, 2);
         App.Run("key E");
         Assert.Equal(new Vector3(0, 0, 4), T("Main Camera").position);
+        App.Run("wheel 0.5");
+        Assert.Equal(new Vector3(0, 0, 3.5f), T("Main Camera").position);
+        App.Run("mouse Sphere 100 0 2");                                     // middle drag: 100 px * 0.15 / 60 fps
+        App.Near(new Vector3(0.25f, 0, 3.5f), T("Main Camera").position);
+        App.Run("key E");
         App.Run("click Button_cam_p_save");
         App.Run("set Toggle_cam_rot_sp on");
         App.Run("frames 30");

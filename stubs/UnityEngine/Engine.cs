@@ -46,6 +46,8 @@ namespace UnityStandIn
             Input.SetAxis("Mouse X", axisX);
             Input.SetAxis("Mouse Y", axisY);
         }
+        /// <summary>An input axis ("Mouse ScrollWheel") for this frame.</summary>
+        public static void SetAxis(string name, float value) => Input.SetAxis(name, value);
 
         internal static void ComponentAdded(Component c)
         {
