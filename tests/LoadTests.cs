@@ -1,3 +1,4 @@
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UniVRM10;
@@ -90,7 +91,11 @@ public class ModelTests
     {
         App.Start();
         App.Answering(Models.Vrm("Licensed One"), "click Button_start");
-        App.Answering(Models.Vrm("Licensed Two"), "click Button_start_1");
+        App.Answering(Models.Vrm("Licensed Two", vrm0Meta: new JObject                   // a VRM 0.x model
+        {
+            ["title"] = "Licensed Two", ["author"] = "Carol", ["allowedUserName"] = "Everyone", ["violentUssageName"] = "Allow", ["sexualUssageName"] = "Allow",
+            ["commercialUssageName"] = "Allow", ["licenseName"] = "CC_BY_ND", ["otherPermissionUrl"] = "https://example.org/permission",
+        }), "click Button_start_1");
         App.Run("click Button_Menu1");
         Assert.NotNull(GameObject.Find("Panel1"));
         App.Run("mouse Panel1 30 -20");
@@ -105,6 +110,8 @@ public class ModelTests
         Assert.Contains("【人格を与える許諾範囲】  全ユーザー", lic1);
         Assert.Contains("【作者】  Alice", lic1);
         Assert.Contains("【タイトル】 Licensed Two", App.Get<Text>("Panel_lisence/Text_lisen2").text);
+        Assert.Contains("【人格を与える許諾範囲】  全ユーザー\n【暴力表現】  許可\n【性的表現】  許可\n【商用利用】  個人の商用利用　許可\n【クレジット表記】  必要"
+                        + "\n【モデルの再配布】  許可\n【モデルの改変】  不許可\n【ライセンス文書】  https://example.org/permission", App.Get<Text>("Panel_lisence/Text_lisen2").text);
         App.Run("click Button_Menu10");
         Assert.Null(GameObject.Find("Panel5"));
     }

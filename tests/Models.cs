@@ -64,8 +64,9 @@ public static class Models
         ["rightUpperLeg"] = "J_Bip_R_UpperLeg", ["rightLowerLeg"] = "J_Bip_R_LowerLeg", ["rightFoot"] = "J_Bip_R_Foot", ["rightToes"] = "J_Bip_R_ToeBase",
     };
 
-    /// <summary>A VRM 1.0 model: bones, Face/Body/Hair meshes, textures, meta, expressions, spring bones.</summary>
-    public static string Vrm(string name = "Test Girl", string file = null, string prefix = "F00", string hair = "Hair")
+    /// <summary>A VRM 1.0 model: bones, Face/Body/Hair meshes, textures, meta, expressions, spring bones;
+    /// with vrm0Meta, a VRM 0.x model of that meta and the same humanoid.</summary>
+    public static string Vrm(string name = "Test Girl", string file = null, string prefix = "F00", string hair = "Hair", JObject vrm0Meta = null)
     {
         var bin = new List<byte>();
         var views = new JArray();
@@ -167,32 +168,43 @@ public static class Models
             },
         };
         json["buffers"][0]["byteLength"] = bin.Count;
+        if (vrm0Meta != null)
+            json["extensions"]["VRMC_vrm"].Parent.Replace(new JProperty("VRM", new JObject
+            {
+                ["meta"] = vrm0Meta,
+                ["humanoid"] = new JObject { ["humanBones"] = new JArray(Humanoid.Select(h => new JObject { ["bone"] = h.Key, ["node"] = index[h.Value] })) },
+            }));
         var path = Path.Combine(Dir, (file ?? name.Replace(' ', '_')) + ".vrm");
         File.WriteAllBytes(path, Glb(json, bin.ToArray()));
         return path;
     }
 
-    /// <summary>A VRM animation: hips and left upper arm, one second, the arm raised 90 degrees at the end.</summary>
+    /// <summary>A VRM animation: hips and left upper arm, one second, the arm raised 90 degrees and the hips 0.3 at the end.</summary>
     public static string Vrma(string file = "wave")
     {
         var floats = new List<float> { 0f, 1f };                      // times
         floats.AddRange(new[] { 0f, 0f, 0f, 1f, 0f, 0f, 0.7071068f, 0.7071068f }); // rotations (z 0 -> 90)
+        floats.AddRange(new[] { 0f, 0.9f, 0f, 0f, 1.2f, 0f });                      // hips translations
         var bin = floats.SelectMany(BitConverter.GetBytes).ToArray();
         var json = new JObject
         {
             ["asset"] = new JObject { ["version"] = "2.0" },
             ["extensionsUsed"] = new JArray("VRMC_vrm_animation"),
             ["buffers"] = new JArray(new JObject { ["byteLength"] = bin.Length }),
-            ["bufferViews"] = new JArray(new JObject { ["buffer"] = 0, ["byteOffset"] = 0, ["byteLength"] = 8 }, new JObject { ["buffer"] = 0, ["byteOffset"] = 8, ["byteLength"] = 32 }),
+            ["bufferViews"] = new JArray(new JObject { ["buffer"] = 0, ["byteOffset"] = 0, ["byteLength"] = 8 }, new JObject { ["buffer"] = 0, ["byteOffset"] = 8, ["byteLength"] = 32 },
+                                        new JObject { ["buffer"] = 0, ["byteOffset"] = 40, ["byteLength"] = 24 }),
             ["accessors"] = new JArray(
                 new JObject { ["bufferView"] = 0, ["componentType"] = 5126, ["count"] = 2, ["type"] = "SCALAR" },
-                new JObject { ["bufferView"] = 1, ["componentType"] = 5126, ["count"] = 2, ["type"] = "VEC4" }),
-            ["nodes"] = new JArray(new JObject { ["name"] = "hips", ["children"] = new JArray(1) }, new JObject { ["name"] = "leftUpperArm" }),
+                new JObject { ["bufferView"] = 1, ["componentType"] = 5126, ["count"] = 2, ["type"] = "VEC4" },
+                new JObject { ["bufferView"] = 2, ["componentType"] = 5126, ["count"] = 2, ["type"] = "VEC3" }),
+            ["nodes"] = new JArray(new JObject { ["name"] = "hips", ["translation"] = new JArray(0, 0.9, 0), ["children"] = new JArray(1) }, new JObject { ["name"] = "leftUpperArm" }),
             ["scene"] = 0, ["scenes"] = new JArray(new JObject { ["nodes"] = new JArray(0) }),
             ["animations"] = new JArray(new JObject
             {
-                ["channels"] = new JArray(new JObject { ["sampler"] = 0, ["target"] = new JObject { ["node"] = 1, ["path"] = "rotation" } }),
-                ["samplers"] = new JArray(new JObject { ["input"] = 0, ["output"] = 1, ["interpolation"] = "LINEAR" }),
+                ["channels"] = new JArray(new JObject { ["sampler"] = 0, ["target"] = new JObject { ["node"] = 1, ["path"] = "rotation" } },
+                                          new JObject { ["sampler"] = 1, ["target"] = new JObject { ["node"] = 0, ["path"] = "translation" } }),
+                ["samplers"] = new JArray(new JObject { ["input"] = 0, ["output"] = 1, ["interpolation"] = "LINEAR" },
+                                          new JObject { ["input"] = 0, ["output"] = 2, ["interpolation"] = "LINEAR" }),
             }),
             ["extensions"] = new JObject
             {

@@ -21,6 +21,7 @@ public class MotionTests
 
         App.Run("frames 29");                                   // half a second with the load's frame
         Assert.Equal(315f, GameObject.Find(Arm).transform.localEulerAngles.z, 0);
+        Assert.Equal(1.05f, GameObject.Find("VRM/Root/J_Bip_C_Hips").transform.localPosition.y, 2);   // the hips rise with the motion
         App.Run("click Button_Vrma_play");                      // first press pauses
         App.Run("frames 10");
         var paused = GameObject.Find(Arm).transform.localEulerAngles.z;

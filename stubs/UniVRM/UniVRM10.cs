@@ -1,7 +1,8 @@
 // Small working replacement for UniVRM10 (VRM 1.0 runtime), written from the app's calls:
 // Vrm10.LoadPathAsync builds the model "VRM1" from a .vrm (VRMC_vrm meta, humanoid, expressions,
 // look-at; VRMC_springBone joints and colliders), and VrmAnimationImporter loads a .vrma whose
-// motion the model's runtime plays. VRM 0.x files load with their meta and humanoid.
+// motion the model's runtime plays. VRM 0.x files load with their meta (permissions and licence
+// mapped onto the 1.0 fields) and humanoid.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -118,6 +119,7 @@ namespace UniVRM10
     {
         readonly Vrm10Instance owner;
         internal readonly Dictionary<HumanBodyBones, (Transform bone, Quaternion rest)> humanoid = new Dictionary<HumanBodyBones, (Transform, Quaternion)>();
+        internal Vector3 hipsRest;
         public Vrm10RuntimeExpression Expression { get; } = new Vrm10RuntimeExpression();
         public Vrm10RuntimeLookAt LookAt { get; } = new Vrm10RuntimeLookAt();
         public Vrm10SpringBoneRuntime SpringBone { get; } = new Vrm10SpringBoneRuntime();
@@ -125,13 +127,17 @@ namespace UniVRM10
         internal Vrm10Runtime(Vrm10Instance owner) { this.owner = owner; }
         public void ReconstructSpringBone() => SpringBone.Build(owner);
 
-        /// <summary>One frame: the motion's bones onto the model's, then the expressions.</summary>
+        /// <summary>One frame: the motion's bones onto the model's (the hips' move scaled by the hips' heights), then the expressions.</summary>
         public void Process()
         {
             if (VrmAnimation is Vrm10AnimationInstance anim && anim)
                 foreach (var kv in anim.Bones)
                     if (humanoid.TryGetValue(kv.Key, out var target) && target.bone && anim.rest.TryGetValue(kv.Key, out var srcRest))
+                    {
                         target.bone.localRotation = target.rest * Quaternion.Inverse(srcRest) * kv.Value.localRotation;
+                        if (kv.Key == HumanBodyBones.Hips)
+                            target.bone.localPosition = hipsRest + (kv.Value.localPosition - anim.hipsRest) * (anim.hipsRest.y > 0 ? hipsRest.y / anim.hipsRest.y : 1f);
+                    }
             Expression.Process();
         }
     }
@@ -196,6 +202,7 @@ namespace UniVRM10
                 if (!Enum.TryParse(name, true, out HumanBodyBones hb)) return;
                 animator.SetBone(hb, gltf.Nodes[node]);
                 rt.humanoid[hb] = (gltf.Nodes[node], gltf.Nodes[node].localRotation);
+                if (hb == HumanBodyBones.Hips) rt.hipsRest = gltf.Nodes[node].localPosition;
             }
             var meta = vrm.Vrm.Meta;
             if (vrm1 != null)
@@ -216,7 +223,17 @@ namespace UniVRM10
                 meta.ContactInformation = (string)m?["contactInformation"] ?? "";
                 meta.Authors.Add((string)m?["author"] ?? "");
                 if (m?["reference"] != null) meta.References.Add((string)m["reference"]);
-                meta.OtherLicenseUrl = (string)m?["otherLicenseUrl"] ?? "";
+                string S(string key) => (string)m?[key] ?? "";
+                var license = S("licenseName");                       // Redistribution_Prohibited, CC0, CC_BY(_NC)(_SA|_ND), Other
+                meta.OtherLicenseUrl = S("otherLicenseUrl") != "" ? S("otherLicenseUrl") : S("otherPermissionUrl");
+                meta.AvatarPermission = S("allowedUserName") == "Everyone" ? AvatarPermissionType.everyone
+                    : S("allowedUserName") == "ExplicitlyLicensedPerson" ? AvatarPermissionType.onlySeparatelyLicensedPerson : AvatarPermissionType.onlyAuthor;
+                meta.ViolentUsage = S("violentUssageName") == "Allow";
+                meta.SexualUsage = S("sexualUssageName") == "Allow";
+                meta.CommercialUsage = S("commercialUssageName") == "Allow" && !license.Contains("_NC") ? CommercialUsageType.personalProfit : CommercialUsageType.personalNonProfit;
+                meta.CreditNotation = license == "CC0" ? CreditNotationType.unnecessary : CreditNotationType.required;
+                meta.Redistribution = license.StartsWith("CC");
+                meta.Modification = license.StartsWith("CC") && !license.EndsWith("_ND") ? ModificationType.allowModificationRedistribution : ModificationType.prohibited;
             }
             rt.ReconstructSpringBone();
             return vrm;
@@ -326,6 +343,7 @@ namespace UniVRM10
                 {
                     anim.bones[hb] = gltf.Nodes[n];
                     anim.rest[hb] = gltf.Nodes[n].localRotation;
+                    if (hb == HumanBodyBones.Hips) anim.hipsRest = gltf.Nodes[n].localPosition;
                 }
             var clip = new AnimationClip { name = "vrma" };
             var gAnim = data.Array("animations").FirstOrDefault();
@@ -378,6 +396,7 @@ namespace UniVRM10
         }
         internal readonly Dictionary<HumanBodyBones, Transform> bones = new Dictionary<HumanBodyBones, Transform>();
         internal readonly Dictionary<HumanBodyBones, Quaternion> rest = new Dictionary<HumanBodyBones, Quaternion>();
+        internal Vector3 hipsRest;
         internal readonly List<Curve> curves = new List<Curve>();
         public SkinnedMeshRenderer BoxMan;
         public IReadOnlyDictionary<HumanBodyBones, Transform> Bones => bones;
