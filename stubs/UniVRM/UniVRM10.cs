@@ -118,8 +118,8 @@ namespace UniVRM10
     public class Vrm10Runtime
     {
         readonly Vrm10Instance owner;
-        internal readonly Dictionary<HumanBodyBones, (Transform bone, Quaternion rest)> humanoid = new Dictionary<HumanBodyBones, (Transform, Quaternion)>();
-        internal Vector3 hipsRest;
+        internal readonly Dictionary<HumanBodyBones, (Transform bone, Quaternion rest, Vector3 restPosition)> humanoid =
+            new Dictionary<HumanBodyBones, (Transform, Quaternion, Vector3)>();
         public Vrm10RuntimeExpression Expression { get; } = new Vrm10RuntimeExpression();
         public Vrm10RuntimeLookAt LookAt { get; } = new Vrm10RuntimeLookAt();
         public Vrm10SpringBoneRuntime SpringBone { get; } = new Vrm10SpringBoneRuntime();
@@ -132,11 +132,11 @@ namespace UniVRM10
         {
             if (VrmAnimation is Vrm10AnimationInstance anim && anim)
                 foreach (var kv in anim.Bones)
-                    if (humanoid.TryGetValue(kv.Key, out var target) && target.bone && anim.rest.TryGetValue(kv.Key, out var srcRest))
+                    if (humanoid.TryGetValue(kv.Key, out var target) && target.bone && anim.rest.TryGetValue(kv.Key, out var src))
                     {
-                        target.bone.localRotation = target.rest * Quaternion.Inverse(srcRest) * kv.Value.localRotation;
+                        target.bone.localRotation = target.rest * Quaternion.Inverse(src.rotation) * kv.Value.localRotation;
                         if (kv.Key == HumanBodyBones.Hips)
-                            target.bone.localPosition = hipsRest + (kv.Value.localPosition - anim.hipsRest) * (anim.hipsRest.y > 0 ? hipsRest.y / anim.hipsRest.y : 1f);
+                            target.bone.localPosition = target.restPosition + (kv.Value.localPosition - src.position) * (src.position.y > 0 ? target.restPosition.y / src.position.y : 1f);
                     }
             Expression.Process();
         }
@@ -201,8 +201,7 @@ namespace UniVRM10
                 if (node < 0 || node >= gltf.Nodes.Count) return;
                 if (!Enum.TryParse(name, true, out HumanBodyBones hb)) return;
                 animator.SetBone(hb, gltf.Nodes[node]);
-                rt.humanoid[hb] = (gltf.Nodes[node], gltf.Nodes[node].localRotation);
-                if (hb == HumanBodyBones.Hips) rt.hipsRest = gltf.Nodes[node].localPosition;
+                rt.humanoid[hb] = (gltf.Nodes[node], gltf.Nodes[node].localRotation, gltf.Nodes[node].localPosition);
             }
             var meta = vrm.Vrm.Meta;
             if (vrm1 != null)
@@ -342,8 +341,7 @@ namespace UniVRM10
                 if (Enum.TryParse(p.Name, true, out HumanBodyBones hb) && (int?)p.Value["node"] is int n && n < gltf.Nodes.Count)
                 {
                     anim.bones[hb] = gltf.Nodes[n];
-                    anim.rest[hb] = gltf.Nodes[n].localRotation;
-                    if (hb == HumanBodyBones.Hips) anim.hipsRest = gltf.Nodes[n].localPosition;
+                    anim.rest[hb] = (gltf.Nodes[n].localRotation, gltf.Nodes[n].localPosition);
                 }
             var clip = new AnimationClip { name = "vrma" };
             var gAnim = data.Array("animations").FirstOrDefault();
@@ -395,8 +393,7 @@ namespace UniVRM10
             }
         }
         internal readonly Dictionary<HumanBodyBones, Transform> bones = new Dictionary<HumanBodyBones, Transform>();
-        internal readonly Dictionary<HumanBodyBones, Quaternion> rest = new Dictionary<HumanBodyBones, Quaternion>();
-        internal Vector3 hipsRest;
+        internal readonly Dictionary<HumanBodyBones, (Quaternion rotation, Vector3 position)> rest = new Dictionary<HumanBodyBones, (Quaternion, Vector3)>();
         internal readonly List<Curve> curves = new List<Curve>();
         public SkinnedMeshRenderer BoxMan;
         public IReadOnlyDictionary<HumanBodyBones, Transform> Bones => bones;
