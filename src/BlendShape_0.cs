@@ -292,7 +292,7 @@ public class BlendShape_0 : MonoBehaviour
             if (L_hand != null)
             {
                 vRMSpringBoneColliderGroup = L_hand.GetComponents<VRM10SpringBoneColliderGroup>();
-                vRMSpringBoneColliderGroup[0].Colliders[0].Offset.x = -0.05f;
+                if (vRMSpringBoneColliderGroup.Length > 0) vRMSpringBoneColliderGroup[0].Colliders[0].Offset.x = -0.05f;
             }
         }
 
@@ -302,7 +302,7 @@ public class BlendShape_0 : MonoBehaviour
             if (R_hand != null)
             {
                 vRMSpringBoneColliderGroup = R_hand.GetComponents<VRM10SpringBoneColliderGroup>();
-                vRMSpringBoneColliderGroup[0].Colliders[0].Offset.x = 0.05f;
+                if (vRMSpringBoneColliderGroup.Length > 0) vRMSpringBoneColliderGroup[0].Colliders[0].Offset.x = 0.05f;
             }
         }
 
@@ -316,7 +316,7 @@ public class BlendShape_0 : MonoBehaviour
             if (L_hand_0 != null)
             {
                 vRMSpringBoneColliderGroup_0 = L_hand_0.GetComponents<VRM10SpringBoneColliderGroup>();
-                vRMSpringBoneColliderGroup_0[0].Colliders[0].Offset.x = -0.05f;
+                if (vRMSpringBoneColliderGroup_0.Length > 0) vRMSpringBoneColliderGroup_0[0].Colliders[0].Offset.x = -0.05f;
             }
         }
 
@@ -326,7 +326,7 @@ public class BlendShape_0 : MonoBehaviour
             if (R_hand_0 != null)
             {
                 vRMSpringBoneColliderGroup_0 = R_hand_0.GetComponents<VRM10SpringBoneColliderGroup>();
-                vRMSpringBoneColliderGroup_0[0].Colliders[0].Offset.x = 0.05f;
+                if (vRMSpringBoneColliderGroup_0.Length > 0) vRMSpringBoneColliderGroup_0[0].Colliders[0].Offset.x = 0.05f;
             }
         }
         
@@ -351,7 +351,7 @@ public class BlendShape_0 : MonoBehaviour
         if (_VRM != null && _secondary == null) 
         {
             _secondary = GameObject.Find("VRM/secondary");
-            vRMSpringBones = _secondary.GetComponents<VRM10SpringBoneJoint>();
+            vRMSpringBones = _VRM.GetComponentsInChildren<VRM10SpringBoneJoint>();
         }
 
         if (vRMSpringBones != null)
@@ -369,7 +369,7 @@ public class BlendShape_0 : MonoBehaviour
             
             for(int b = 0; b < ary_a; b++)
             {
-                if(vRMSpringBones[b].name == "Bust")
+                if(vRMSpringBones[b].name.Contains("Bust"))
                 {
                     _slider_oppai.value = 0.055f;
                     bust = true;
@@ -390,7 +390,7 @@ public class BlendShape_0 : MonoBehaviour
         if (_VRM_0 != null && _secondary_0 == null) 
         {
             _secondary_0 = GameObject.Find("VRM-0/secondary");
-            vRMSpringBones_0 = _secondary_0.GetComponents<VRM10SpringBoneJoint>();
+            vRMSpringBones_0 = _VRM_0.GetComponentsInChildren<VRM10SpringBoneJoint>();
         }
 
         if (vRMSpringBones_0 != null)
@@ -408,7 +408,7 @@ public class BlendShape_0 : MonoBehaviour
             
             for(int d = 0; d < ary_b; d++)
             {
-                if(vRMSpringBones_0[d].name == "Bust")
+                if(vRMSpringBones_0[d].name.Contains("Bust"))
                 {
                     vRMSpringBones_0[d].m_jointRadius = 0.055f;
                     _slider_oppai.value = 0.055f;
@@ -443,7 +443,7 @@ public class BlendShape_0 : MonoBehaviour
 
             for(int d = 0; d < ary_b; d++)
             {
-                if(vRMSpringBones_0[d].name == "Bust" && c_len_1 != 0)
+                if(vRMSpringBones_0[d].name.Contains("Bust") && c_len_1 != 0)
                 {
                     vRMSpringBones_0[d].m_jointRadius = 0.055f;
                      _slider_oppai.value = 0.055f;
@@ -464,7 +464,7 @@ public class BlendShape_0 : MonoBehaviour
         if (_VRM != null && _secondary == null) 
         {
             _secondary = GameObject.Find("VRM/secondary");
-            vRMSpringBones = _secondary.GetComponents<VRM10SpringBoneJoint>();
+            vRMSpringBones = _VRM.GetComponentsInChildren<VRM10SpringBoneJoint>();
         }
         if (slider_oppai == null)
         {
@@ -483,7 +483,7 @@ public class BlendShape_0 : MonoBehaviour
         if (_VRM_0 != null && _secondary_0 == null) 
         {
             _secondary_0 = GameObject.Find("VRM-0/secondary");
-            vRMSpringBones_0 = _secondary_0.GetComponents<VRM10SpringBoneJoint>();
+            vRMSpringBones_0 = _VRM_0.GetComponentsInChildren<VRM10SpringBoneJoint>();
         }
 
         if (vRMSpringBones_0 != null)

@@ -316,8 +316,8 @@ public class Outline : MonoBehaviour
         }
 
 
-        if(!color_fg){
-            line_color = _body_renderer.materials[0].GetColor("_OutlineColor");
+        if(!color_fg && (_body != null || _body_1 != null)){
+            line_color = (_body != null ? _body_renderer : _body_renderer_1).materials[0].GetColor("_OutlineColor");
             color_fg = true;
         }
 

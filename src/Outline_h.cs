@@ -43,14 +43,14 @@ public class Outline_h : MonoBehaviour
     }
     public void SlideChange_h_Start(){
         if(_hair001 == null){
-            _hair001 = GameObject.Find ("VRM/Hair");
+            _hair001 = GameObject.Find ("VRM/Hair") ?? GameObject.Find("VRM/Hair001") ?? GameObject.Find("VRM/Hairs/Hair001");
         }
         if(_hair001 != null){
             _hair001_renderer = _hair001.GetComponent<Renderer>();
             materials_hair001 = _hair001.GetComponent<Renderer>().materials;
             ma_hair001 = materials_hair001.Length;
             if(_hair001_renderer.materials[0].shader.name != "VRM10/MToon10")
-               return;
+               ma_hair001 = 0;
       
             float outline = _hair001_renderer.materials[0].GetFloat("_OutlineWidthMode");
 
@@ -119,7 +119,7 @@ public class Outline_h : MonoBehaviour
             materials_hair001 = _hair001.GetComponent<Renderer>().materials;
             ma_hair001 = materials_hair001.Length;
             if(_hair001_renderer.materials[0].shader.name != "VRM10/MToon10")
-               return;
+               ma_hair001 = 0;
 
             float outline = _hair001_renderer.materials[0].GetFloat("_OutlineWidthMode");
             
@@ -177,14 +177,14 @@ public class Outline_h : MonoBehaviour
     public void SlideChange_h2()
     {
         if(_hair001 == null){
-            _hair001 = GameObject.Find ("VRM/Hair");
+            _hair001 = GameObject.Find ("VRM/Hair") ?? GameObject.Find("VRM/Hair001") ?? GameObject.Find("VRM/Hairs/Hair001");
         }
         if(_hair001 != null){
             _hair001_renderer = _hair001.GetComponent<Renderer>();
             materials_hair001 = _hair001.GetComponent<Renderer>().materials;
             ma_hair001 = materials_hair001.Length;
             if(_hair001_renderer.materials[0].shader.name != "VRM10/MToon10")
-               return;
+               ma_hair001 = 0;
            
             for (int i = 0; i < ma_hair001; i++)
             {

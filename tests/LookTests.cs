@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
@@ -34,6 +35,10 @@ public class LookTests
         App.Run("click Button_change_materials");
         Assert.True(Materials("VRM/Body").All(m => m.name.StartsWith("manga_sen")));
         Assert.Equal(100 / 255f, Red(Materials("VRM/Body")[1].GetTexture("_MainTex")), 3);
+        App.Answering(Models.Vrm("N Model", prefix: "N00", hair: "Ponytail"), "click Button_start");   // no hair found; an N0 face with lines
+        App.Run("click Button_Mang");
+        Assert.StartsWith("manga_sen", Materials("VRM/Face")[7].name);
+        Assert.True(Materials("VRM/Body").All(m => m.name.StartsWith("manga_sen")));
 
         App.Run("set Slider_cc 1.5");
         App.Run("set Toggle_cc on");
@@ -83,6 +88,26 @@ public class LookTests
         Assert.Equal(LightShadows.None, App.Get<Light>("Directional Light").shadows);
         App.Run("set Slider_shadow 2");
         Assert.Equal(LightShadows.Hard, App.Get<Light>("Directional Light").shadows);
+
+        App.Answering(Models.Vrm("Plain Hair", edit: j => j["materials"][12]["extensions"] = new JObject()), "click Button_start");   // model 1's hair is not MToon
+        App.Run("set Slider3 0.03");
+        Assert.Equal(0.03f, Materials("VRM-0/Hair")[0].GetFloat("_OutlineWidth"));
+        App.Run("set Slider4 0.3");
+        Assert.Equal(0.3f, Materials("VRM-0/Hair")[1].GetFloat("_ShadingToonyFactor"));
+        App.Run("set Slider_hair 0.1");
+        Assert.Equal(0.1f, Materials("VRM-0/Hair")[0].GetFloat("_ShadingShiftFactor"));
+
+        App.Start();                                                            // model 2 alone, no hair the scripts know
+        App.Answering(Models.Vrm("Ponytail", hair: "Ponytail"), "click Button_start_1");
+        App.Run("click Button_OutLineColor");
+        Assert.Equal(new Color(0, 0, 0, 0), Materials("VRM-0/Body")[0].GetColor("_OutlineColor"));
+        App.Run("click Button_OutLineColor");
+        Assert.Equal(new Color(0.2f, 0.1f, 0.1f, 1), Materials("VRM-0/Body")[0].GetColor("_OutlineColor"));
+        App.Run("set Slider10 0.3");
+        Assert.Equal(new Color(0.3f, 0.81f, 0.86f, 1), Materials("VRM-0/Body")[0].GetColor("_ShadeColor"));
+        App.Answering(Models.Vrm("Ponytail", hair: "Ponytail"), "click Button_start");
+        App.Run("set Slider10 0.4");
+        Assert.Equal(new Color(0.4f, 0.81f, 0.86f, 1), Materials("VRM/Body")[0].GetColor("_ShadeColor"));
     }
 
     [Fact]
@@ -125,6 +150,10 @@ public class LookTests
         App.Run("set Slider_png_size 7");
         App.Run("set InputField_x 10");
         App.Run("set InputField_y 64");
+        Assert.Equal("32", App.Get<InputField>("InputField_x").text);
+        App.Get<InputField>("InputField_x").text = "-";                       // a minus sign being typed
+        App.Run("frames 1");
+        App.Run("set InputField_x -");
         Assert.Equal("32", App.Get<InputField>("InputField_x").text);
         App.Run("set Toggle_rgb on");
         var rgb = Path.Combine(Models.Dir, "shot_rgb.png");

@@ -65,8 +65,8 @@ public static class Models
     };
 
     /// <summary>A VRM 1.0 model: bones, Face/Body/Hair meshes, textures, meta, expressions, spring bones;
-    /// with vrm0Meta, a VRM 0.x model of that meta and the same humanoid.</summary>
-    public static string Vrm(string name = "Test Girl", string file = null, string prefix = "F00", string hair = "Hair", JObject vrm0Meta = null)
+    /// with vrm0Meta, a VRM 0.x model of that meta and the same humanoid; edit changes its glTF JSON last.</summary>
+    public static string Vrm(string name = "Test Girl", string file = null, string prefix = "F00", string hair = "Hair", JObject vrm0Meta = null, Action<JObject> edit = null)
     {
         var bin = new List<byte>();
         var views = new JArray();
@@ -174,6 +174,7 @@ public static class Models
                 ["meta"] = vrm0Meta,
                 ["humanoid"] = new JObject { ["humanBones"] = new JArray(Humanoid.Select(h => new JObject { ["bone"] = h.Key, ["node"] = index[h.Value] })) },
             }));
+        edit?.Invoke(json);
         var path = Path.Combine(Dir, (file ?? name.Replace(' ', '_')) + ".vrm");
         File.WriteAllBytes(path, Glb(json, bin.ToArray()));
         return path;

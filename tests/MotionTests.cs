@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UniVRM10;
@@ -103,6 +105,17 @@ public class Model2MotionAndExpressionTests
         Assert.Equal(-0.05f, hand.GetComponent<VRM10SpringBoneColliderGroup>().Colliders[0].Offset.x);
         App.Run("click Button_Bust_move_L_1");
         Assert.Equal(At("VRM/Root/J_Bip_C_Hips/J_Bip_C_Spine/J_Bip_C_Chest/J_Bip_C_UpperChest/J_Sec_L_Bust1/J_Sec_L_Bust2"), At("Sphere_hand"));
+
+        // a model with no "secondary" node and no hand colliders; its bust joints are found on their bones
+        App.Answering(Models.Vrm("Two", edit: j =>
+        {
+            j["nodes"].First(n => (string)n["name"] == "secondary")["name"] = "springs";
+            j["extensions"]["VRMC_springBone"]["colliderGroups"] = new JArray();
+        }), "click Button_start_1");
+        App.Run("click Button_Hand_offset");
+        App.Run("set Slider_oppai 0.06");
+        App.Run("click Button_Bone_bust");
+        Assert.Equal(0.055f, GameObject.Find("VRM-0").GetComponentInChildren<VRM10SpringBoneJoint>().m_jointRadius);
     }
 
     [Fact]

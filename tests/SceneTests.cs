@@ -47,7 +47,7 @@ public class SceneTests
         App.Start();
         App.Run("set Slider_skybox 2");
         Assert.Equal("Sky2", RenderSettings.skybox.name);
-        Assert.Equal(CameraClearFlags.Color, Camera.main.clearFlags);
+        Assert.Equal(CameraClearFlags.Skybox, Camera.main.clearFlags);     // the chosen sky is shown
         App.Run("set Slider_skybox_pos 90");
         Assert.Equal(90f, RenderSettings.skybox.GetFloat("_Rotation"));
         App.Run("mouse Hold_sky_rot_left 0 0");
@@ -96,6 +96,7 @@ public class SceneTests
         App.Run("set Slider_s_1 0.05");
         Assert.Equal(0.05f, T("Sphere_target-1").localScale.x, 3);
         App.Run("set Toggle_hand on");
+        Assert.Equal(0.2f, T("Sphere_H_L").localScale.x, 3);                 // model 1's hands keep model 1's size
         Assert.Equal(0.1f, GameObject.Find("Sphere_H_L").GetComponent<Renderer>().material.GetColor("_Color").a, 3);
         App.Run("set Toggle_hand_1 on");
         Assert.Equal(0.1f, GameObject.Find("Sphere_H_R-1").GetComponent<Renderer>().material.GetColor("_ShadeColor").a, 3);

@@ -85,22 +85,22 @@ public class Skybox_sel : MonoBehaviour
         {
             RenderSettings.skybox = sky[num - 1];
 
-            cam_m.clearFlags = CameraClearFlags.Color;
-            cam_s.clearFlags = CameraClearFlags.Color;
+            cam_m.clearFlags = CameraClearFlags.Skybox;
+            cam_s.clearFlags = CameraClearFlags.Skybox;
         }
         else if (num == 2)
         {
             RenderSettings.skybox = sky[num - 1];
 
-            cam_m.clearFlags = CameraClearFlags.Color;
-            cam_s.clearFlags = CameraClearFlags.Color;
+            cam_m.clearFlags = CameraClearFlags.Skybox;
+            cam_s.clearFlags = CameraClearFlags.Skybox;
         }
         else if (num == 3)
         {
             RenderSettings.skybox = sky[num - 1];
 
-            cam_m.clearFlags = CameraClearFlags.Color;
-            cam_s.clearFlags = CameraClearFlags.Color;
+            cam_m.clearFlags = CameraClearFlags.Skybox;
+            cam_s.clearFlags = CameraClearFlags.Skybox;
         }
     }
 

@@ -385,7 +385,7 @@ public class Slider_cam : MonoBehaviour
         if (slider_s == null)
         {
             slider_s = GameObject.Find("Slider_s");
-            slider_1 = slider_s.GetComponent<UnityEngine.UI.Slider>();
+            slider = slider_s.GetComponent<UnityEngine.UI.Slider>();
         }
 
         if (sphere_H_L == null && sphere_H_R == null)
@@ -426,7 +426,7 @@ public class Slider_cam : MonoBehaviour
 
 
 
-        float value_zm = slider_1.value;
+        float value_zm = slider.value;
 
         Vector3 _zm = new Vector3(value_zm, value_zm, value_zm);
 
@@ -639,6 +639,7 @@ public class Slider_cam : MonoBehaviour
             {
                 VRM0 = GameObject.Find("VRM-0");
             }
+            if (VRM0 == null) return;
 
             _VRM0 = VRM0.transform.position;
 
@@ -664,6 +665,7 @@ public class Slider_cam : MonoBehaviour
             {
                 VRM0 = GameObject.Find("VRM-0");
             }
+            if (VRM0 == null) return;
 
             _VRM0 = VRM0.transform.position;
 

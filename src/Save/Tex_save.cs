@@ -74,6 +74,8 @@ public class Tex_save : MonoBehaviour
     texture2D.Apply();
     var texture_s = texture2D.EncodeToPNG();
     RenderTexture.active = backup;
+    Destroy(rt);
+    Destroy(texture2D);
     File.WriteAllBytes(file_path_s, texture_s);
   }
 }

@@ -116,17 +116,17 @@ public class Manga : MonoBehaviour
             }
 
 
-            if (_body != null || _face != null)
+            if (_body != null && _face != null)
             {
 
                 _face_renderer = _face.GetComponent<Renderer>();
                 _body_renderer = _body.GetComponent<Renderer>();
-                _hair001_renderer = _hair001.GetComponent<Renderer>();
+                _hair001_renderer = _hair001 != null ? _hair001.GetComponent<Renderer>() : null;
 
 
                 materials_face = _face.GetComponent<Renderer>().materials;
                 materials_body = _body.GetComponent<Renderer>().materials;
-                materials_hair001 = _hair001.GetComponent<Renderer>().materials;
+                materials_hair001 = _hair001 != null ? _hair001.GetComponent<Renderer>().materials : new Material[0];
 
 
                 ma_face = materials_face.Length;
@@ -565,6 +565,77 @@ public class Manga : MonoBehaviour
 
                         }
                     }
+                    if (ma_face > 7)
+                    {
+                        if (_skin3)
+                        {
+                            //7-睫毛 7　睫毛8
+                            Texture tex4_7 = materials_face[7].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[7] = mang_sen_plane_ravndom;
+                            materials_face[7].SetTexture("_MainTex", tex4_7);
+                            materials_face[7].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+                            //3眉毛0、5　睫毛8
+                            Texture tex4_3 = materials_face[3].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[3] = mang_sen_plane_ravndom;
+                            materials_face[3].SetTexture("_MainTex", tex4_3);
+                            materials_face[3].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+
+                            //3白目1　髪１　contact4
+                            Texture tex4_4 = materials_face[4].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[4] = mang_plane_line;
+                            materials_face[4].SetTexture("_MainTex", tex4_4);
+                            materials_face[4].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+
+                            //3白目、瞳4、光彩３　髪１  contact4
+                            Texture tex4_6 = materials_face[6].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[6] = mang_plane_one_sq;
+                            materials_face[6].SetTexture("_MainTex", tex4_6);
+                            materials_face[6].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+
+                            //3、白目、瞳４　光彩３　髪１　contact　４
+                            Texture tex4_5 = materials_face[5].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[5] = mang_plane_one_sq;
+                            materials_face[5].SetTexture("_MainTex", tex4_5);
+                            materials_face[5].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+
+                            //3、白目、瞳４　光彩３　髪１　contact　４
+                            Texture tex4_1 = materials_face[1].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[1] = mang_plane_line;
+                            materials_face[1].SetTexture("_MainTex", tex4_1);
+                            materials_face[1].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+
+                            //3白目1　髪１　contact4
+                            Texture tex4_2 = materials_face[0].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[0] = mang_sen_plane_ravndom;
+                            materials_face[0].SetTexture("_MainTex", tex4_2);
+                            materials_face[0].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+
+
+                            Color color = new Color(0.5f, 0.5f, 0.5f, 1f);
+                            materials_face[0].SetColor("_Color", color);
+                        }
+                    }
 
 
                         for (int i = 0; i < ma_body; i++)
@@ -620,17 +691,17 @@ public class Manga : MonoBehaviour
             }
 
 
-            if (_body != null || _face != null)
+            if (_body != null && _face != null)
             {
 
                 _face_renderer = _face.GetComponent<Renderer>();
                 _body_renderer = _body.GetComponent<Renderer>();
-                _hair001_renderer = _hair001.GetComponent<Renderer>();
+                _hair001_renderer = _hair001 != null ? _hair001.GetComponent<Renderer>() : null;
 
 
                 materials_face = _face.GetComponent<Renderer>().materials;
                 materials_body = _body.GetComponent<Renderer>().materials;
-                materials_hair001 = _hair001.GetComponent<Renderer>().materials;
+                materials_hair001 = _hair001 != null ? _hair001.GetComponent<Renderer>().materials : new Material[0];
 
 
                 ma_face = materials_face.Length;
@@ -929,6 +1000,7 @@ public class Manga : MonoBehaviour
 
                     bool _skin1 = name_.StartsWith("F0");
                     bool _skin2 = name_.StartsWith("M0");
+                    bool _skin3 = name_.StartsWith("N0");
 
                     if (ma_face > 8)
                     {
@@ -1065,6 +1137,77 @@ public class Manga : MonoBehaviour
                             materials_face[2].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
                             _face_renderer.materials = materials_face;
 
+                        }
+                    }
+                    if (ma_face > 7)
+                    {
+                        if (_skin3)
+                        {
+                            //7-睫毛 7　睫毛8
+                            Texture tex4_7 = materials_face[7].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[7] = mang_sen_plane_ravndom;
+                            materials_face[7].SetTexture("_MainTex", tex4_7);
+                            materials_face[7].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+                            //3眉毛0、5　睫毛8
+                            Texture tex4_3 = materials_face[3].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[3] = mang_sen_plane_ravndom;
+                            materials_face[3].SetTexture("_MainTex", tex4_3);
+                            materials_face[3].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+
+                            //3白目1　髪１　contact4
+                            Texture tex4_4 = materials_face[4].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[4] = mang_plane_line;
+                            materials_face[4].SetTexture("_MainTex", tex4_4);
+                            materials_face[4].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+
+                            //3白目、瞳4、光彩３　髪１  contact4
+                            Texture tex4_6 = materials_face[6].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[6] = mang_plane_one_sq;
+                            materials_face[6].SetTexture("_MainTex", tex4_6);
+                            materials_face[6].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+
+                            //3、白目、瞳４　光彩３　髪１　contact　４
+                            Texture tex4_5 = materials_face[5].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[5] = mang_plane_one_sq;
+                            materials_face[5].SetTexture("_MainTex", tex4_5);
+                            materials_face[5].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+
+                            //3、白目、瞳４　光彩３　髪１　contact　４
+                            Texture tex4_1 = materials_face[1].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[1] = mang_plane_line;
+                            materials_face[1].SetTexture("_MainTex", tex4_1);
+                            materials_face[1].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+
+                            //3白目1　髪１　contact4
+                            Texture tex4_2 = materials_face[0].GetTexture("_MainTex");
+                            materials_face = _face_renderer.materials;
+                            materials_face[0] = mang_sen_plane_ravndom;
+                            materials_face[0].SetTexture("_MainTex", tex4_2);
+                            materials_face[0].SetFloat("_MatrixWidth", _slider_toon_sel.value * 2);
+                            _face_renderer.materials = materials_face;
+
+
+
+                            Color color = new Color(0.5f, 0.5f, 0.5f);
+                            materials_face[0].SetColor("_Color", color);
                         }
                     }
 

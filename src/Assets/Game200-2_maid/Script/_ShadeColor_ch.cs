@@ -145,13 +145,13 @@ public class _ShadeColor_ch : MonoBehaviour
         if (_face != null)
         {
             _face_renderer = _face.gameObject.GetComponent<Renderer>();
-            _hair001_renderer = _hair001.gameObject.GetComponent<Renderer>();
+            if (_hair001 != null) _hair001_renderer = _hair001.gameObject.GetComponent<Renderer>();
 
             materials_face = _face.gameObject.GetComponent<Renderer>().materials;
-            materials_hair001 = _hair001.gameObject.GetComponent<Renderer>().materials;
+            if (_hair001 != null) materials_hair001 = _hair001.gameObject.GetComponent<Renderer>().materials;
 
             ma_face = materials_face.Length;
-            ma_hair001 = materials_hair001.Length;
+            if (_hair001 != null) ma_hair001 = materials_hair001.Length;
 
 
 
@@ -192,13 +192,13 @@ public class _ShadeColor_ch : MonoBehaviour
         if (_face_0 != null)
         {
             _face_renderer_0 = _face_0.gameObject.GetComponent<Renderer>();
-            _hair001_renderer_0 = _hair001_0.gameObject.GetComponent<Renderer>();
+            if (_hair001_0 != null) _hair001_renderer_0 = _hair001_0.gameObject.GetComponent<Renderer>();
 
             materials_face_0 = _face_0.gameObject.GetComponent<Renderer>().materials;
-            materials_hair001_0 = _hair001_0.gameObject.GetComponent<Renderer>().materials;
+            if (_hair001_0 != null) materials_hair001_0 = _hair001_0.gameObject.GetComponent<Renderer>().materials;
 
             ma_face_0 = materials_face_0.Length;
-            ma_hair001_0 = materials_hair001_0.Length;
+            if (_hair001_0 != null) ma_hair001_0 = materials_hair001_0.Length;
         }
     }
 

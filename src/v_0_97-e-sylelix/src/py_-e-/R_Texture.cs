@@ -189,16 +189,16 @@ public class R_Texture : MonoBehaviour {
             _Text_h.SetActive (true);
             _Button_set.SetActive (true);
 
-            if (inputField_x.text.Length > 0) {
-                rtWidth = int.Parse (inputField_x.text);
+            if (int.TryParse (inputField_x.text, out int w)) {
+                rtWidth = w;
                 if (rtWidth > 5000) {
                     rtWidth = 5000;
                     inputField_x.text = "5000";
                 }
             }
 
-            if (inputField_y.text.Length > 0) {
-                rtHeight = int.Parse (inputField_y.text);
+            if (int.TryParse (inputField_y.text, out int h)) {
+                rtHeight = h;
                 if (rtHeight > 5000) {
                     rtHeight = 5000;
                     inputField_y.text = "5000";
@@ -249,11 +249,11 @@ public class R_Texture : MonoBehaviour {
             inputField_y.text = "32";
         }
 
-        if (int.Parse (inputField_x.text) < 32) {
+        if (!int.TryParse (inputField_x.text, out int x) || x < 32) {
             inputField_x.text = "32";
         }
 
-        if (int.Parse (inputField_y.text) < 32) {
+        if (!int.TryParse (inputField_y.text, out int y) || y < 32) {
             inputField_y.text = "32";
         }
     }
@@ -265,12 +265,12 @@ public class R_Texture : MonoBehaviour {
         _InputField_y = GameObject.Find ("InputField_y");
         inputField_y = _InputField_y.GetComponent<InputField> ();
 
-        if (inputField_x.text.Length > 0) {
-            rtWidth = int.Parse (inputField_x.text);
+        if (int.TryParse (inputField_x.text, out int w)) {
+            rtWidth = w;
         }
 
-        if (inputField_y.text.Length > 0) {
-            rtHeight = int.Parse (inputField_y.text);
+        if (int.TryParse (inputField_y.text, out int h)) {
+            rtHeight = h;
         }
 
         Screen.SetResolution (rtWidth, rtHeight, false);
@@ -335,6 +335,8 @@ public class R_Texture : MonoBehaviour {
             sphere_target_1.SetActive (true);
             sphere_lookat_1.SetActive (true);
 
+            cam_rt.targetTexture = null;
+            Destroy (_target);
             return;
         }
         StartCoroutine (CaptchaScreen ());

@@ -85,8 +85,8 @@ public class S_color : MonoBehaviour
 
     StreamReader reader = new StreamReader(streamReader);
     string data1 = reader.ReadToEnd();
-    Save_color data2 = JsonUtility.FromJson<Save_color>(data1);
     reader.Close();
+    Save_color data2 = JsonUtility.FromJson<Save_color>(data1);
 
     if (ColorUtility.TryParseHtmlString(data2.RGB, out _color))
     {
