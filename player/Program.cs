@@ -172,18 +172,25 @@ namespace Player
                 var hold = go.GetComponent<HoldButton>();
                 var data = new PointerEventData(es) { pointerDrag = go };
                 var drags = go.GetComponents<MonoBehaviour>();
-                hold?.onDown.Invoke();
-                foreach (var h in drags.OfType<IBeginDragHandler>()) h.OnBeginDrag(data);
-                for (int i = 0; i < DragFrames; i++)
+                try
                 {
-                    data.delta = new Vector2(dx / DragFrames, dy / DragFrames);
-                    data.position += data.delta;
-                    foreach (var h in drags.OfType<IDragHandler>()) h.OnDrag(data);
-                    Engine.Frame();
+                    hold?.onDown.Invoke();
+                    foreach (var h in drags.OfType<IBeginDragHandler>()) h.OnBeginDrag(data);
+                    for (int i = 0; i < DragFrames; i++)
+                    {
+                        data.delta = new Vector2(dx / DragFrames, dy / DragFrames);
+                        data.position += data.delta;
+                        foreach (var h in drags.OfType<IDragHandler>()) h.OnDrag(data);
+                        Engine.Frame();
+                    }
+                    foreach (var h in drags.OfType<IEndDragHandler>()) h.OnEndDrag(data);
                 }
-                foreach (var h in drags.OfType<IEndDragHandler>()) h.OnEndDrag(data);
-                hold?.onUp.Invoke();
-                es.PointerOver = null;
+                catch (Exception e) { Engine.Report("a handler of " + go.name, e); }   // Unity logs it and goes on
+                finally
+                {
+                    hold?.onUp.Invoke();
+                    es.PointerOver = null;
+                }
                 Engine.Frame();
                 return;
             }

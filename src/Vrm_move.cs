@@ -131,6 +131,8 @@ public class Vrm_move : MonoBehaviour
         sp = _slider_v1_sp.value;
 
         float cur_rotY = vrm.transform.eulerAngles.y;
+        GameObject[] spheres_1 = { sphere_H_L_1, sphere_H_R_1, sphere_F_L_1, sphere_F_R_1, sphere_H1_L_1, sphere_H1_R_1, sphere_F1_L_1, sphere_F1_R_1 };
+        Quaternion[] rots_1 = Array.ConvertAll(spheres_1, s => s.transform.rotation); //移動の後で球の向きを戻す
 
         if (sw_up) {
             Vector3 temp = vrm.transform.eulerAngles;
@@ -311,6 +313,8 @@ public class Vrm_move : MonoBehaviour
             vrm.transform.eulerAngles = new Vector3(0,cur_rotY,0);
             vrm.transform.eulerAngles = temp;
         }
+
+        for (int i = 0; i < spheres_1.Length; i++) spheres_1[i].transform.rotation = rots_1[i];
 
         if (sw_cw) {
             vrm.transform.Rotate(0, sp * 50 * Time.deltaTime, 0, Space.World); // vrm

@@ -311,8 +311,8 @@ public class p_test : MonoBehaviour
         StreamReader r = new StreamReader(fi.OpenRead());
 
         string json = r.ReadToEnd();
-        SaveData data = JsonUtility.FromJson<SaveData>(json);
         r.Close();
+        SaveData data = JsonUtility.FromJson<SaveData>(json);
         VRM.SetActive(false);
 
         

@@ -34,6 +34,7 @@ public class MotionTests
         App.Run("click Button_Vrma_stop");
         Assert.Equal(Vector3.zero, GameObject.Find("VRM").transform.position);
         Assert.Null(GameObject.Find("VRMA").GetComponent<Animation>());
+        Assert.Null(GameObject.Find("VRM").GetComponent<Vrm10Instance>().Runtime.VrmAnimation);   // the stopped motion is detached
     }
 
     [Fact]
@@ -70,6 +71,7 @@ public class Model2MotionAndExpressionTests
         Assert.True(GameObject.Find("VRMA").GetComponent<Animation>().enabled);
         Assert.Same(vrma1, model1.Runtime.VrmAnimation);
         App.Run("click Button_Vrma_stop1");
+        Assert.Null(model2.Runtime.VrmAnimation);
         Assert.Equal(new Vector3(-1.4f, 0, 0), At("VRM-0"));
         Assert.Null(GameObject.Find("VRMA-0").GetComponent<Animation>());
         Assert.NotNull(GameObject.Find("VRMA").GetComponent<Animation>());
@@ -125,8 +127,10 @@ public class Model2MotionAndExpressionTests
         App.Answering(Models.Vrm(), "click Button_start");
         App.Answering(Models.Vrm("Two"), "click Button_start_1");
         App.Answering(Models.Vrm("Three"), "click Button_vrm3_open");
+        App.Run("set Slider_Root_x_1 20");                                     // the handles tilt with the root
         var hand = At("Sphere_H_L-1");
         App.Run("mouse Hold_Vrm_up 0 0");                                      // held for 10 frames at speed 0.5
+        Assert.Equal(20f, GameObject.Find("Sphere_H_L-1").transform.eulerAngles.x, 2);
         Assert.Equal(-10 * 0.5f / 60f, At("VRM-0").y, 3);
         Assert.Equal(hand.y - 10 * 0.5f / 60f, At("Sphere_H_L-1").y, 3);
         App.Run("mouse Hold_Vrm_cw 0 0");

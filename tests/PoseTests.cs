@@ -32,6 +32,7 @@ public class PoseTests
         App.Run("mouse Sphere_H_L 0 40");
         Assert.Equal(-At("Sphere_H_L").x, At("Sphere_H_R").x, 4);
         Assert.True(At("Sphere_H_R").y > 0.45f);
+        Assert.Equal(Quaternion.identity, GameObject.Find("Sphere_H_L").transform.rotation);   // a mirrored move does not turn it
 
         App.Run("set Toggle_m1 off");
         App.Run("set Toggle_ro_1 on");
@@ -47,6 +48,11 @@ public class PoseTests
         Assert.Equal(1f / 17f, Animator().GetCurrentAnimatorStateInfo(0).normalizedTime, 5);
         App.Run("set Slider_yubi 2");
         Assert.Equal(4f / 17f, Animator().GetCurrentAnimatorStateInfo(0).normalizedTime, 5);
+
+        App.Answering(Models.Vrm("Two"), "click Button_start_1");
+        App.Run("set Toggle_m2 on");
+        App.Run("mouse Sphere_H_L-1 0 40");
+        Assert.Equal(Quaternion.identity, GameObject.Find("Sphere_H_L-1").transform.rotation);
     }
 
     [Fact]
@@ -147,8 +153,10 @@ public class PoseTests
         App.Start();
         App.Answering(Models.Vrm("Two"), "click Button_start_1");
         var file = Path.Combine(Models.Dir, "pose2.json");
+        var target = At("Sphere_target-1");
         App.Answering(file, "click Button_p2_save_old");
         App.Answering(file, "click Button_p2_load_old");
+        App.Near(target, At("Sphere_target-1"));                               // the target comes back where it was saved
         Assert.Equal("VRM2ポーズ読込完了", App.Get<Text>("Mode_Text").text);
         Assert.NotNull(GameObject.Find("VRM-0"));
         App.Answering(Models.Vrm("Two"), "click Button_start_1");

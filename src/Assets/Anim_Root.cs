@@ -83,7 +83,7 @@ public class Anim_Root : MonoBehaviour
 
         float a = slider.value;
 
-        _vrm.transform.localEulerAngles = new Vector3(_slider_x.value, 0, _slider_z.value);
+        _vrm.transform.localEulerAngles = new Vector3(_slider_x.value, _vrm.transform.localEulerAngles.y, _slider_z.value);
 
         sphere_H_L.SetActive(true);
         sphere_H_R.SetActive(true);

@@ -151,7 +151,7 @@ public class Drag_obj : MonoBehaviour
             // オブジェクトの座標をドラッグ位置に移動
         transform.position = curScreenPoint;
         }
-        else if(Input.GetKey("left shift")||_toggle_ro_1.isOn){
+        else if((Input.GetKey("left shift")||_toggle_ro_1.isOn)&&!_toggle_m1.isOn){
         OnRotate(new Vector2(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y")));
         }
 
@@ -187,7 +187,7 @@ public class Drag_obj : MonoBehaviour
         sphere_F_R.transform.eulerAngles = sphere_F_R_t;
         }
       
-   OnRotate(new Vector2(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y")));
+   if(Input.GetKey("left shift")||_toggle_ro_1.isOn) OnRotate(new Vector2(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y")));
       }
     }
 

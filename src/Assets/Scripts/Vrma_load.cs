@@ -239,7 +239,7 @@ public class Vrma_load : MonoBehaviour
             Vrm = _VRM.GetComponent<Vrm10Instance>();
         }
 
-        Vrma = _VRMA.GetComponent<Vrm10AnimationInstance>();
+        Vrma = null; //破棄したVRMAは付け直さない
 
         Vrm.Runtime.VrmAnimation = Vrma;
 
@@ -362,7 +362,7 @@ public class Vrma_load : MonoBehaviour
             Vrm0 = _VRM_0.GetComponent<Vrm10Instance>();
         }
 
-        Vrma0 = _VRMA_0.GetComponent<Vrm10AnimationInstance>();
+        Vrma0 = null; //破棄したVRMAは付け直さない
 
         Vrm0.Runtime.VrmAnimation = Vrma0;
 

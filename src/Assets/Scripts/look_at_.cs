@@ -74,7 +74,7 @@ public class look_at_ : MonoBehaviour
 
 
 
-        if (_targetObj_1 == null)
+        if (_vrm10Instance1 == null)
         {
             _targetObj_1 = GameObject.Find("VRM-0");
             if (_targetObj_1 != null)
@@ -95,7 +95,7 @@ public class look_at_ : MonoBehaviour
             _vrm10Instance1.LookAtTarget = sphere_lookat_1.transform;
         }
 
-        if ((_targetObj_1 != null) && (sphere_lookat != null) && (_slider_lookat.value == 2))
+        if ((_targetObj_1 != null) && (sphere_lookat_1 != null) && (_slider_lookat.value == 2))
         {
             text_.text = "目線 無効";
             _vrm10Instance1.LookAtTarget = null;

@@ -147,7 +147,7 @@ public class Drag_obj_1 : MonoBehaviour
             //位置更新
             transform.position = targetPos;
         }
-        else if (Input.GetKey(KeyCode.LeftShift) || _toggle_ro_2.isOn)
+        else if ((Input.GetKey(KeyCode.LeftShift) || _toggle_ro_2.isOn) && !_toggle_m2.isOn)
         {
             //回転実行
             OnRotate(new Vector2(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y")));
@@ -185,7 +185,7 @@ public class Drag_obj_1 : MonoBehaviour
                 sphere_fr.z = -1 * transform.eulerAngles.z;
                 sphere_F_R.transform.eulerAngles = sphere_fr;
             }
-            OnRotate(new Vector2(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y")));
+            if (Input.GetKey(KeyCode.LeftShift) || _toggle_ro_2.isOn) OnRotate(new Vector2(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y")));
         }
     }
 

@@ -108,34 +108,34 @@ public class Foot_hight : MonoBehaviour
         //推定移動位置(左右で低宇下)でプレーン移動
         if (footL_sabun <= footR_sabun)
         {
-            plane.transform.position = new Vector3(0f, footL_sabun, 0f);
+            if (plane != null) plane.transform.position = new Vector3(0f, footL_sabun, 0f);
             _slider.value = footL_sabun;
         }
         else if (footL_sabun > footR_sabun)
         {
-            plane.transform.position = new Vector3(0f, footR_sabun, 0f);
+            if (plane != null) plane.transform.position = new Vector3(0f, footR_sabun, 0f);
             _slider.value = footR_sabun;
         }
 
         if (footL_sabun <= footR_sabun)
         {
-            plane1.transform.position = new Vector3(0f, footL_sabun, 0f); //VRMスキン左足がプレーンに接地しないため。
+            if (plane1 != null) plane1.transform.position = new Vector3(0f, footL_sabun, 0f); //VRMスキン左足がプレーンに接地しないため。
             _slider.value = footL_sabun;
         }
         else if (footL_sabun > footR_sabun)
         {
-            plane1.transform.position = new Vector3(0f, footR_sabun, 0f);
+            if (plane1 != null) plane1.transform.position = new Vector3(0f, footR_sabun, 0f);
             _slider.value = footR_sabun;
         }
 
         if (footL_sabun <= footR_sabun)
         {
-            plane_s.transform.position = new Vector3(0f, footL_sabun, 0f); //VRMスキン左足がプレーンに接地しないため。
+            if (plane_s != null) plane_s.transform.position = new Vector3(0f, footL_sabun, 0f); //VRMスキン左足がプレーンに接地しないため。
             _slider.value = footL_sabun;
         }
         else if (footL_sabun > footR_sabun)
         {
-            plane_s.transform.position = new Vector3(0f, footR_sabun, 0f);
+            if (plane_s != null) plane_s.transform.position = new Vector3(0f, footR_sabun, 0f);
             _slider.value = footR_sabun;
         }
     }
@@ -167,25 +167,25 @@ public class Foot_hight : MonoBehaviour
             _slider2.value = 1f;
             plane.SetActive(false);
             plane1.SetActive(false);
-            plane_s.SetActive(true);
+            if (plane_s != null) plane_s.SetActive(true);
         }
         else if (plane != null && plane1 != null && _slider_pla_sel.value == 2f)
         {
             plane.SetActive(true);
             plane1.SetActive(false);
-            plane_s.SetActive(false);
+            if (plane_s != null) plane_s.SetActive(false);
         }
         else if (plane != null && plane1 != null && _slider_pla_sel.value == 1f)
         {
             plane.SetActive(false);
             plane1.SetActive(true);
-            plane_s.SetActive(false);
+            if (plane_s != null) plane_s.SetActive(false);
         }
         else if (plane != null && plane1 != null && _slider_pla_sel.value == 0f)
         {
             plane.SetActive(false);
             plane1.SetActive(false);
-            plane_s.SetActive(false);
+            if (plane_s != null) plane_s.SetActive(false);
         }
     }
 }

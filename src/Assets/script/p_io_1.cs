@@ -136,9 +136,11 @@ public class p_io_1 : MonoBehaviour
 
         StreamReader reader = new StreamReader(new FileInfo(filePath).OpenRead());
 
-        SaveData_new data = JsonUtility.FromJson<SaveData_new>(reader.ReadToEnd());
+        string json = reader.ReadToEnd();
 
         reader.Close();
+
+        SaveData_new data = JsonUtility.FromJson<SaveData_new>(json);
 
         animator = VRM0.GetComponent<Animator>();
 
@@ -272,9 +274,11 @@ public class p_io_1 : MonoBehaviour
 
         StreamReader reader = new StreamReader(new FileInfo(filePath).OpenRead());
 
-        SaveData_new data = JsonUtility.FromJson<SaveData_new>(reader.ReadToEnd());
+        string json = reader.ReadToEnd();
 
         reader.Close();
+
+        SaveData_new data = JsonUtility.FromJson<SaveData_new>(json);
 
         animator = VRM0.GetComponent<Animator>();
         animator.enabled = true;

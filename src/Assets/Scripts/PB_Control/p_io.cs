@@ -258,7 +258,7 @@ public class p_io : MonoBehaviour
         data._Root_z = _slider_z.value;
         data.LookAt_head = _slider_head.value;
         data.LookAt_body = _slider_body.value;
-        data._sphere_target = sphere_target.transform.position;   
+        data._sphere_target = sphere_target.transform.position - VRM0.transform.position; //読込は原点のモデルで計算してから-1.4ずらす
 
         // フォルダ参照
         SaveFileDialog dialog = new SaveFileDialog();
@@ -314,8 +314,9 @@ public class p_io : MonoBehaviour
         
         FileInfo fi = new FileInfo(filePath);
         StreamReader reader = new StreamReader(fi.OpenRead());
-         SaveData myObject = JsonUtility.FromJson<SaveData>(reader.ReadToEnd());
+        string json = reader.ReadToEnd();
         reader.Close();
+         SaveData myObject = JsonUtility.FromJson<SaveData>(json);
 
         
         VRM0.SetActive(false);

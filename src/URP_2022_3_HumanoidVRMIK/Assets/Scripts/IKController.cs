@@ -132,7 +132,7 @@ public class IKController : MonoBehaviour
             _Dropdown = GameObject.Find("Dropdown_h_ani");
 
             //_Dropdownのdropdownを取得
-            _dropdown = _Dropdown.GetComponent<Dropdown>();
+            if (_Dropdown != null) _dropdown = _Dropdown.GetComponent<Dropdown>();
         }
 
         //slider_yubiが見つからないとき
@@ -141,7 +141,7 @@ public class IKController : MonoBehaviour
             slider_yubi = GameObject.Find("Slider_yubi");
 
             //slider_yubiのsliderを取得
-            _slider_yubi = slider_yubi.GetComponent<Slider>();
+            if (slider_yubi != null) _slider_yubi = slider_yubi.GetComponent<Slider>();
         }
 
 
