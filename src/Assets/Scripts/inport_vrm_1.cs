@@ -136,7 +136,7 @@ public class inport_vrm_1 : MonoBehaviour
 
         text_.text = "読込中・・";
 
-        file_text_.text = (Path.GetFileName(path));
+        file_text_.text = Path.GetFileName(path);
 LoadVrm1(path);
 
 
@@ -166,7 +166,7 @@ LoadVrm1(path);
                 ma_body1 = materials_body1.Length;
                 for (int i = 0; i < ma_body1; i++)
                 {
-                    _dropdown.options.Add(new Dropdown.OptionData { text = (_body_renderer1.materials[i]).name});
+                    _dropdown.options.Add(new Dropdown.OptionData { text = _body_renderer1.materials[i].name});
                 }                
                 }
 

@@ -66,7 +66,7 @@ public class inport_vrm_2 : MonoBehaviour
         }
 
         targetObj = destroy1;//破棄待ちの旧モデルではなく新モデル
-        if ((bool)targetObj)
+        if (targetObj)
         {
             targetObj.transform.position = new Vector3(0, -1f, 0);
             text_.text = "モデル3読込完了";
@@ -107,7 +107,7 @@ public class inport_vrm_2 : MonoBehaviour
         }
 
         targetObj = destroy1;//破棄待ちの旧モデルではなく新モデル
-        if ((bool)targetObj)
+        if (targetObj)
         {
             targetObj.transform.position = new Vector3(0, -1f, 0);
             text_.text = "モデル3読込完了";
