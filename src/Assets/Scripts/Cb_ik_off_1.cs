@@ -73,8 +73,6 @@ public class Cb_ik_off_1 : MonoBehaviour
        if(_vrm != null &&_vrm){
             animator.enabled = false;
 
-        Vector3 _animator = _vrm.transform.position;
-
         // Hierarchyを検索
         try{
      Vector3 _vrmP_H_L = GameObject.Find("VRM/Root/J_Bip_C_Hips/J_Bip_C_Spine/J_Bip_C_Chest/J_Bip_C_UpperChest/J_Bip_L_Shoulder/J_Bip_L_UpperArm/J_Bip_L_LowerArm").transform.position;
@@ -124,8 +122,6 @@ public class Cb_ik_off_1 : MonoBehaviour
         
        if(_vrm0 != null &&_vrm0){
             animator0.enabled = false;
-
-        Vector3 _animator0 = _vrm0.transform.position;
 
         // Hierarchyを検索
         try{
