@@ -184,15 +184,15 @@ public class inport_vrm : MonoBehaviour
         {
             return;
         }
-        var Main = GameObject.Find("VRM");
-        if (Main != null)
+        var oldVrm = GameObject.Find("VRM");
+        if (oldVrm != null)
         {
-            Destroy(Main);
+            Destroy(oldVrm);
         }
-        var Animation = GameObject.Find("VRMA");
-        if (Animation != null)
+        var oldVrma = GameObject.Find("VRMA");
+        if (oldVrma != null)
         {
-            Destroy(Animation);
+            Destroy(oldVrma);
         }
         text_.text = "読込中・・";
         file_text_.text = System.IO.Path.GetFileName(path);

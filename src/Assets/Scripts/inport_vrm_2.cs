@@ -59,13 +59,13 @@ public class inport_vrm_2 : MonoBehaviour
         text_.text = "読込中・・";
        LoadVrm2(path);
 
-        GameObject destroy1 = GameObject.Find("VRM1");
-        if (destroy1)
+        GameObject newVrm = GameObject.Find("VRM1");
+        if (newVrm)
         {
-            destroy1.name = "VRM-2";
+            newVrm.name = "VRM-2";
         }
 
-        targetObj = destroy1;//破棄待ちの旧モデルではなく新モデル
+        targetObj = newVrm;//破棄待ちの旧モデルではなく新モデル
         if (targetObj)
         {
             targetObj.transform.position = new Vector3(0, -1f, 0);
@@ -100,13 +100,13 @@ public class inport_vrm_2 : MonoBehaviour
         text_.text = "読込中・・";
         LoadVrm2(path);
 
-        GameObject destroy1 = GameObject.Find("VRM1");
-        if (destroy1)
+        GameObject newVrm = GameObject.Find("VRM1");
+        if (newVrm)
         {
-            destroy1.name = "VRM-2";
+            newVrm.name = "VRM-2";
         }
 
-        targetObj = destroy1;//破棄待ちの旧モデルではなく新モデル
+        targetObj = newVrm;//破棄待ちの旧モデルではなく新モデル
         if (targetObj)
         {
             targetObj.transform.position = new Vector3(0, -1f, 0);

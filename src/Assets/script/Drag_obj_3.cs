@@ -55,10 +55,10 @@ public class Drag_obj_3 : MonoBehaviour
     //球体ドラッグで回転
     void OnRotate(Vector2 delta)
     {
-        float horizontal = delta.magnitude * RotationSpeed;
-        if (Mathf.Approximately(horizontal, 0)) return;
+        float rotationAngle = delta.magnitude * RotationSpeed;
+        if (Mathf.Approximately(rotationAngle, 0)) return;
         Transform camTransform = Camera.main.transform;
         Vector3 axis = Vector3.Cross(camTransform.right * delta.x + camTransform.up * delta.y, camTransform.forward).normalized;
-        transform.Rotate(axis, horizontal, Space.World);
+        transform.Rotate(axis, rotationAngle, Space.World);
     }
 }
