@@ -7,7 +7,7 @@ using Xunit;
 public class LoadTests
 {
     [Fact]
-    public void Job2_LoadsModel1FromTheDialog_ASecondLoadReplacesIt_CancelChangesNothing()
+    public void LoadsModel1FromTheDialog_ASecondLoadReplacesIt_CancelChangesNothing()
     {
         App.Start();
         App.Answering(Models.Vrm("First"), "click Button_start");
@@ -31,7 +31,7 @@ public class LoadTests
 public class ModelTests
 {
     [Fact]
-    public void Job3_LoadsModel2AtItsPlace()
+    public void LoadsModel2AtItsPlace()
     {
         App.Start();
         App.Answering(Models.Vrm("Second Model"), "click Button_start_1");
@@ -44,7 +44,7 @@ public class ModelTests
     }
 
     [Fact]
-    public void Job4_LoadsModel3AndTheSkyDome_ShowsAndHidesIt()
+    public void LoadsModel3AndTheSkyDome_ShowsAndHidesIt()
     {
         App.Start();
         App.Answering(Models.Vrm("Third"), "click Button_vrm3_open");
@@ -60,7 +60,7 @@ public class ModelTests
     }
 
     [Fact]
-    public void Job5_TogglesShowAndHideModelsAndHandles_F10HidesTheUi()
+    public void TogglesShowAndHideModelsAndHandles_F10HidesTheUi()
     {
         App.Start();
         App.Run("click Toggle_vrm");                             // before any model: nothing to hide
@@ -87,7 +87,7 @@ public class ModelTests
     }
 
     [Fact]
-    public void Job6_MenusOpenAndClosePanels_LicencesShowBothModels_PanelsDrag()
+    public void MenusOpenAndClosePanels_LicencesShowBothModels_PanelsDrag()
     {
         App.Start();
         App.Answering(Models.Vrm("Licensed One"), "click Button_start");

@@ -12,7 +12,7 @@ public class LookTests
     static float Red(Texture t) => ((Texture2D)t).GetPixel(0, 0).r;
 
     [Fact]
-    public void Job15_MangaGivesEachSlotItsOwnTexture_ToneSizeAndSaturation()
+    public void MangaGivesEachSlotItsOwnTexture_ToneSizeAndSaturation()
     {
         App.Start();
         App.Answering(Models.Vrm("N Model", prefix: "N00"), "click Button_start");
@@ -50,7 +50,7 @@ public class LookTests
     }
 
     [Fact]
-    public void Job16_OutlineToonShadeColoursAndShadows()
+    public void OutlineToonShadeColoursAndShadows()
     {
         App.Start();
         App.Answering(Models.Vrm(), "click Button_start");
@@ -111,7 +111,7 @@ public class LookTests
     }
 
     [Fact]
-    public void Job17_SavesABodyTextureAsPng_LoadsATextureOntoModel3()
+    public void SavesABodyTextureAsPng_LoadsATextureOntoModel3()
     {
         App.Start();
         App.Answering(Models.Vrm(), "click Button_start");
@@ -133,7 +133,7 @@ public class LookTests
     }
 
     [Fact]
-    public void Job18_CapturesAPngOfTheChosenSize()
+    public void CapturesAPngOfTheChosenSize()
     {
         App.Start();
         App.Run("set Slider_png_size 6");

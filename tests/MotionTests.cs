@@ -11,7 +11,7 @@ public class MotionTests
     const string Arm = "VRM/Root/J_Bip_C_Hips/J_Bip_C_Spine/J_Bip_C_Chest/J_Bip_C_UpperChest/J_Bip_L_Shoulder/J_Bip_L_UpperArm";
 
     [Fact]
-    public void Job12_LoadsAVrmaOnModel1_PlaysPausesRewindsAndStops()
+    public void LoadsAVrmaOnModel1_PlaysPausesRewindsAndStops()
     {
         App.Start();
         App.Answering(Models.Vrm(), "click Button_start");
@@ -55,7 +55,7 @@ public class Model2MotionAndExpressionTests
     static Vector3 At(string name) => GameObject.Find(name).transform.position;
 
     [Fact]
-    public void Job12_Model2ButtonsActOnModel2sMotion()
+    public void Model2ButtonsActOnModel2sMotion()
     {
         App.Start();
         App.Answering(Models.Vrm(), "click Button_start");
@@ -79,7 +79,7 @@ public class Model2MotionAndExpressionTests
     }
 
     [Fact]
-    public void Job13_ExpressionsBlinkGravityHandOffsetsAndBust()
+    public void ExpressionsBlinkGravityHandOffsetsAndBust()
     {
         App.Start();
         App.Answering(Models.Vrm(), "click Button_start");
@@ -121,7 +121,7 @@ public class Model2MotionAndExpressionTests
     }
 
     [Fact]
-    public void Job14_MoveTurnAndScaleModels_FloorHeightAndType()
+    public void MoveTurnAndScaleModels_FloorHeightAndType()
     {
         App.Start();
         App.Answering(Models.Vrm(), "click Button_start");

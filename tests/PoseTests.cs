@@ -19,7 +19,7 @@ public class PoseTests
     }
 
     [Fact]
-    public void Job7_DraggingAHandleMovesItInTheViewPlane_MirrorsRotatesAndReachesTheIkGoals()
+    public void DraggingAHandleMovesItInTheViewPlane_MirrorsRotatesAndReachesTheIkGoals()
     {
         Load();
         App.Run("mouse Sphere_H_L 40 0");                       // the camera looks back at the model: screen right is world -x
@@ -56,7 +56,7 @@ public class PoseTests
     }
 
     [Fact]
-    public void Job8_LookAtTargetsHeadAndBodyWeights_AimConstraintOnR()
+    public void LookAtTargetsHeadAndBodyWeights_AimConstraintOnR()
     {
         Load();
         App.Run("set Slider_lookat 1");
@@ -79,7 +79,7 @@ public class PoseTests
     }
 
     [Fact]
-    public void Job9_ResetPutsHandlesModelAndSlidersBack()
+    public void ResetPutsHandlesModelAndSlidersBack()
     {
         Load(second: true);
         App.Run("mouse Sphere_H_L 40 40");
@@ -101,7 +101,7 @@ public class PoseTests
     }
 
     [Fact]
-    public void Job10_PresetsTurnTheModels_PoseCopiesModel1ToModel2()
+    public void PresetsTurnTheModels_PoseCopiesModel1ToModel2()
     {
         Load(second: true);
         App.Run("set Slider_Root_x 30");
@@ -117,7 +117,7 @@ public class PoseTests
     }
 
     [Fact]
-    public void Job11_PoseFilesSaveAndLoadBack()
+    public void PoseFilesSaveAndLoadBack()
     {
         Load();
         var file = Path.Combine(Models.Dir, "pose1.json");
@@ -148,7 +148,7 @@ public class PoseTests
     }
 
     [Fact]
-    public void Job11_Model2PoseFilesLoadWithoutModel1()
+    public void Model2PoseFilesLoadWithoutModel1()
     {
         App.Start();
         App.Answering(Models.Vrm("Two"), "click Button_start_1");

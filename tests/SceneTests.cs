@@ -10,7 +10,7 @@ public class SceneTests
     static Light Light => App.Get<Light>("Directional Light");
 
     [Fact]
-    public void Job19_LightsTurnTakeColourAndIntensity_ResetAndSaveTheShadeColour()
+    public void LightsTurnTakeColourAndIntensity_ResetAndSaveTheShadeColour()
     {
         App.Start();
         App.Run("key LeftControl+LeftArrow 60");                            // 30 degrees a second
@@ -42,7 +42,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void Job20_SkyEffectsAndFieldOfView()
+    public void SkyEffectsAndFieldOfView()
     {
         App.Start();
         App.Run("set Slider_skybox 2");
@@ -68,7 +68,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void Job21_CamerasOrbitZoomPanAndPresets_HandleSizeAndColour()
+    public void CamerasOrbitZoomPanAndPresets_HandleSizeAndColour()
     {
         App.Start();
         App.Answering(Models.Vrm(), "click Button_start");

@@ -5,7 +5,7 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void Job1_StartsRunsFramesShowsFpsAndTurnsTheTextColour()
+    public void StartsRunsFramesShowsFpsAndTurnsTheTextColour()
     {
         App.Start();
         Assert.Empty(UnityStandIn.Engine.Errors.FindAll(e => !e.Contains("--")));
