@@ -53,11 +53,11 @@ public class Vrma_load : MonoBehaviour
             Vrm = _VRM.GetComponent<Vrm10Instance>();
         }
 
-        GameObject _VRMA = GameObject.Find("VRMA");
+        GameObject oldVrma = GameObject.Find("VRMA");
     
-        if(_VRMA!=null) 
+        if(oldVrma!=null) 
         {
-            Destroy(_VRMA);
+            Destroy(oldVrma);
         }    
                 
         path = FileDialogForWindows.FileDialog("VRMAを開く", new string[] { "vrma"});
@@ -120,11 +120,11 @@ public class Vrma_load : MonoBehaviour
             Vrm0 = _VRM_0.GetComponent<Vrm10Instance>();
         }
 
-        GameObject _VRMA0 = GameObject.Find("VRMA-0");
+        GameObject oldVrma0 = GameObject.Find("VRMA-0");
     
-        if(_VRMA0!=null) 
+        if(oldVrma0!=null) 
         {
-            Destroy(_VRMA0);
+            Destroy(oldVrma0);
         }    
                 
         path = FileDialogForWindows.FileDialog("VRMAを開く", new string[] { "vrma"});
